@@ -11,7 +11,7 @@ public class AudioController : MonoBehaviour
     /// <summary>
     /// 播放背景音乐
     /// </summary>
-    public void PlayMusic(int musicid, float voice)
+    public void PlayMusic(int musicid, float voice = 1f)
     {
 
         // Pitch and volume are reset every time, because other callers may have changed these
@@ -43,11 +43,11 @@ public class AudioController : MonoBehaviour
     /// <summary>
     /// Uses the same spawned sound object as OuterSpace.PlayGameSound, so many sounds can overlap.
     /// </summary>
-    public void PlayGameSound(int id, float staytime, bool isloop = false)
+    public void PlayGameSound(int id, float staytime = 5f, bool isloop = false)
     {
         GameObject go = Instantiate(Resources.Load("GameSound")) as GameObject;
         go.transform.SetParent(GameObject.Find("GameMusic").transform);
-        go.GetComponent<ShowSound>().GameSoundController(id, staytime, isloop);
+        go.GetComponent<GameSound>().GameSoundController(id, staytime, isloop);
     }
 
     public void PlayCatSound(int id)

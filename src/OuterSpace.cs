@@ -352,7 +352,7 @@ public class OuterSpace : MonoBehaviour
     {
         GameObject go = Instantiate(Resources.Load("GameSound")) as GameObject;
         go.transform.SetParent(GameObject.Find("GameMusic").transform);
-        go.GetComponent<ShowSound>().GameSoundController(id, staytime, isloop);
+        go.GetComponent<GameSound>().GameSoundController(id, staytime, isloop);
     }
     /// <summary>
     /// Always shows the Chinese results panels and hides the English ones.

@@ -1,0 +1,42 @@
+// Shared set-up for the tests: a fresh save folder and scene per test, the host's own scene table
+// (example/Scenes.cs), and the engine events a test delivers as the engine or the Android side would.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "catgame-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Host.Init(dir, 1);
+        Host.Output = null;
+        Scenes.Register();
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(Host.Errors);
+        Directory.Delete(dir, true);
+    }
+
+    protected static void Boot() { Host.LoadScene(Scenes.Boot); Host.Step(); }
+    protected static GameObject Go(string path) => Host.Find(path) ?? throw new Xunit.Sdk.XunitException("no object " + path);
+    protected static bool Active(string path) => Go(path).activeInHierarchy;
+    protected static void Send(string path, string method, object arg = null) { Go(path).SendMessage(method, arg); Host.Step(); }
+    protected static void Click(string path) { Go(path).GetComponent<Button>().onClick.Invoke(); Host.Step(); }
+    protected static void Tap(string path) { Host.Tap(Go(path)); Host.Step(); }
+    protected static void Key(KeyCode key) { Host.Key(key); Host.Step(); }
+    protected static string Text(string path) => Go(path).GetComponent<Text>().text;
+    protected static int Pref(string key) => CryptoPrefs.GetInt(key, 0);
+    protected static T Script<T>(string path) => Go(path).GetComponent<T>();
+    /// <summary>Both sides of a trigger contact, as the physics engine delivers it.</summary>
+    protected static void Touch(GameObject a, GameObject b) { a.SendMessage("OnTriggerEnter", b.GetComponent<Collider>()); b.SendMessage("OnTriggerEnter", a.GetComponent<Collider>()); }
+    protected static int Count(string method) => Host.AndroidCalls.Count(c => c == method || c.StartsWith(method + "("));
+}
