@@ -27,6 +27,27 @@ public abstract class GameTest : IDisposable
     }
 
     protected static void Boot() { Host.LoadScene(Scenes.Boot); Host.Step(); }
+    /// <summary>A new player: the start screen, the cat choice, then the main scene.</summary>
+    protected static void NewCat() { Boot(); Send("Loader", "start_game"); Click("Canvas/Select/Buy"); }
+
+    /// <summary>A returning player at that guide step: the fresh save of the cat choice, then the main scene.</summary>
+    protected static void Returning(int step = 50, Action<int> before = null)
+    {
+        CryptoPrefs.SetString("player_cat1", "cat1");
+        foreach (var need in new[] { "eat", "play", "sleep", "bathe", "shit" }) CryptoPrefs.SetInt("cat1_state_" + need, 60);
+        CryptoPrefs.SetInt("cat1_coin_money", 10);
+        CryptoPrefs.SetInt("cat1_property_level", 1);
+        CryptoPrefs.SetInt("cat1_magic_count", 2);
+        CryptoPrefs.SetInt("cat1_newplay_step", step);
+        before?.Invoke(step);
+        Host.LoadScene("StartLoading");
+        Host.Step();
+    }
+
+    protected static GameRoot Root => Script<GameRoot>("GameData");
+    protected static CatController Cat => Script<CatController>("GameData");
+    protected static int StampOf(DateTime t) => (int)(t - TimeZoneInfo.ConvertTimeFromUtc(new DateTime(1970, 1, 1), TimeZoneInfo.Local)).TotalSeconds;
+
     protected static GameObject Go(string path) => Host.Find(path) ?? throw new Xunit.Sdk.XunitException("no object " + path);
     protected static bool Active(string path) => Go(path).activeInHierarchy;
     protected static void Send(string path, string method, object arg = null) { Go(path).SendMessage(method, arg); Host.Step(); }
