@@ -123,6 +123,11 @@ public static partial class Scenes
         Add<FittingRoom>("Canvas/Fitting Room");
         Add<ModelRotate>("Canvas/Fitting Room/FitCatRotate").speed = 5;
         Add<BuyItemHint>("Canvas/BuyItemHint");
+        // The discount panel's parts (Discount's inspector references, found by their names).
+        foreach (var part in new[] { "tt_cn", "tt_en", "Time", "one/NoAD1", "two/NoAD2" }) At("Canvas/Discount/" + part);
+        foreach (var n in new[] { "One", "Two" })
+            foreach (var part in new[] { "GiftCount", "Count", "Icon", "Btn", "Price", "TypeStone", "TypeMoney", "OldPrice", "OldTypeStone", "OldTypeMoney", "Zhao" })
+                At("Canvas/Discount/" + n.ToLower() + "/" + n + part);
         Add<UGUISpriteAnimation>("Canvas/batheroom/GotGold");
         foreach (var shop in new[] { "Food", "Toy" })
             for (int i = 1; i <= 6; i++)
@@ -132,6 +137,7 @@ public static partial class Scenes
         foreach (var name in new[] { "MainUI/play", "MainUI/eat", "MainUI/sleep", "MainUI/bathe", "MainUI/shit" }) At("Canvas/" + name).AddComponent<Button>();
         foreach (var t in new[] { "play", "eat", "sleep", "bathe", "shit" }) At("Canvas/MainUI/" + t + "/value").AddComponent<CanvasGroup>().alpha = 0;
         At("Canvas/GotShow").AddComponent<CanvasGroup>().alpha = 0;
+        At("Canvas/RedeemCode/box/InputField").AddComponent<InputField>();
         for (int d = 1; d <= 7; d++) At("Canvas/SignReward/day" + d);
         foreach (var popup in new[] { "Discount", "LevelUp", "UnlockHint", "BuyItemHint", "Hint", "TextHint", "ReturnTT", "PlayVideoBox", "SpecialOffer", "FristCharge", "OverflowGift", "OverflowGift1", "OverflowGift2", "RedeemCode", "Rate", "GetChristmas", "batheroom", "playroom", "sleeproom", "MainUI/SleepBG", "batheroom/GotGold" })
             At("Canvas/" + popup).SetActive(false);

@@ -47,6 +47,9 @@ public class Discount : MonoBehaviour {
 
     public void ShowDiscount()
     {
+        // Called again on each roll-over, so the old bundles' listeners go first.
+        OneBtn.onClick.RemoveAllListeners();
+        TwoBtn.onClick.RemoveAllListeners();
         PromotionInfo theone = Res.PromotionInfos[CryptoPrefs.GetInt("cat1_discount_one", 0)];
         OneGiftCount.text = "-" + theone.Gift;
         OneCount.text = theone.Number.ToString();

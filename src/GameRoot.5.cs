@@ -645,7 +645,9 @@ public partial class GameRoot : MonoBehaviour
     //打开其他新衣服橱窗
     public void AddNewClothSync()
     {
-        // Refreshes the first new-clothes window, the one kept in ClothesGift, with id 10.
+        // Refreshes the first new-clothes window, the one kept in ClothesGift, with id 10. Before the
+        // shop is first opened there is none yet; ShowAddNewShop then shows it as bought.
+        if (ClothesGift == null) { return; }
         ClothesGift.GetComponent<Shop_NewAdd>().Show_goods(10,12);
     }
 
