@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Values are DES-encrypted on save, but the loads return the stored text without decrypting it.
+/// Values are DES-encrypted on save and decrypted on load.
 /// </summary>
 public class SaveLoad : MonoBehaviour 
 {
@@ -17,15 +17,13 @@ public class SaveLoad : MonoBehaviour
 
 	public string LoadString(string name)
 	{
-		string content = PlayerPrefs.GetString(name);
+		string content = StringEncryption.DecryptDES(PlayerPrefs.GetString(name));
 		return content;
 	}
 
 	public int LoadInt(string name)
 	{
-		// This parses the encrypted text, so reading a value written by SaveInt throws a
-		// FormatException.
-		int content = System.Convert.ToInt32(PlayerPrefs.GetString(name));
+		int content = System.Convert.ToInt32(StringEncryption.DecryptDES(PlayerPrefs.GetString(name)));
 		return content;
 	}
 };

@@ -88,7 +88,8 @@ namespace UnityEngine
             deferAwake = true;
             try { build(); }
             finally { deferAwake = false; }
-            var all = roots.SelectMany(Tree).ToList();
+            // The scene's own objects: its inspector references never reach objects kept from an earlier scene.
+            var all = roots.Where(r => !r.keep).SelectMany(Tree).ToList();
             Inject(all, n => all.FirstOrDefault(g => g.name == n && !g.destroyed));
             foreach (var g in all) if (g.activeInHierarchy) AwakeTree(g);
         }
