@@ -1117,9 +1117,10 @@ public class CatController : MonoBehaviour
                     //点击屏幕，到达指定位置方法与动画 
                     if (ToyId == 1)
                     {//打球
-                        // Arrival is tested by exact equality. It works because the movement code
-                        // snaps the position onto the target once it is within 0.3.
-                        if (box.transform.position == new Vector3(0.11f, 0f, -1f))
+                        // Arrival is tested by exact equality with the target set below. It works
+                        // because the movement code snaps the position onto the target once it is
+                        // within 0.3.
+                        if (box.transform.position == new Vector3(0.1101f, 0f, -1f))
                         {
                             cat_moving = false;
                             cat_round = true;

@@ -72,6 +72,9 @@ namespace UnityEngine
             return t?.gameObject;
         }
 
+        /// <summary>A parameter the game set on an Animator (SetBool/SetInteger), or null.</summary>
+        public static object Parameter(Animator animator, string name) => animator.parameters.TryGetValue(name, out var v) ? v : null;
+
         /// <summary>Its active state and the Texts in it and under it, as "show" prints them.</summary>
         public static string Describe(GameObject go)
         {
