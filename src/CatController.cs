@@ -1712,7 +1712,7 @@ public class CatController : MonoBehaviour
                         case "state2":
                             //去上洗手间
                             gameroot.GoToWcRoom();
-                            gameroot.ShowSelectState(3);
+                            gameroot.ShowSelectState(2);
                             gameroot.ManagerUI(0);
                             // With a Cat_Shit_Value under 20 the cat is sent to the litter box
                             // straight away.

@@ -59,6 +59,8 @@ namespace UnityEngine
         /// <summary>The pointer goes down on that object's collider for the next frame.</summary>
         public static void Tap(GameObject target, Vector3? point = null) { tapTarget = target.GetComponent<Collider>(); tapPoint = point; tapPending = true; }
         public static void Key(KeyCode key) => keysPending.Add(key);
+        /// <summary>A trigger contact, as the physics engine delivers it: OnTriggerEnter on the scripts of each side that have one.</summary>
+        public static void Trigger(GameObject a, GameObject b) { foreach (var (x, y) in new[] { (a, b), (b, a) }) foreach (var s in x.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnTriggerEnter", y.GetComponent<Collider>()); }
         public static void SetAxis(string axis, float value) => Input.axes[axis] = value;
         /// <summary>The Android side's pause and resume, delivered to every script.</summary>
         public static void Pause(bool paused) { foreach (var b in Behaviours()) Send(b, "OnApplicationPause", paused); }

@@ -58,6 +58,6 @@ public abstract class GameTest : IDisposable
     protected static int Pref(string key) => CryptoPrefs.GetInt(key, 0);
     protected static T Script<T>(string path) => Go(path).GetComponent<T>();
     /// <summary>Both sides of a trigger contact, as the physics engine delivers it.</summary>
-    protected static void Touch(GameObject a, GameObject b) { a.SendMessage("OnTriggerEnter", b.GetComponent<Collider>()); b.SendMessage("OnTriggerEnter", a.GetComponent<Collider>()); }
+    protected static void Touch(GameObject a, GameObject b) => Host.Trigger(a, b);
     protected static int Count(string method) => Host.AndroidCalls.Count(c => c == method || c.StartsWith(method + "("));
 }
