@@ -139,7 +139,13 @@ namespace UnityEngine
             coroutines.Add(c);
         }
 
-        static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => Tree(c.go)));
+        static List<GameObject> Tree(GameObject g)
+        {
+            var list = new List<GameObject>();
+            void Walk(GameObject x) { list.Add(x); foreach (var c in x.transform.children) Walk(c.go); }
+            Walk(g);
+            return list;
+        }
         static List<MonoBehaviour> Behaviours() => roots.ToList().SelectMany(Tree).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         internal static GameObject FindInScene(string name)

@@ -52,15 +52,17 @@ public class GuideTests : GameTest
         Guide();                                    // 11: the play button
         Assert.Equal(0, Root.roomid);
         Guide();                                    // 12: the door, then the ball
-        Host.Run(1.1f);
+        Host.Run(4.1f);                             // in the play room; step 10's bedtime timers are over
         Assert.Equal(4, Root.roomid);
         Guide();
-        Assert.Equal(1, Cat.CatStateAnima);
-        // The walk to the ball never arrives in the stand-in (its run clip ends after a second);
-        // the bedtime timer endSleepEnough, 17.7 s after the potion, puts the cat back to 0.
-        Host.Run(2);
-        Assert.Equal(0, Cat.CatStateAnima);
-        Guide(); Guide();                           // the ball, then back to the living room
+        var ball = Go(World + "play_room/ball").transform;
+        Until(() => ball.GetComponent<Collider>().enabled);
+        Tap(World + "play_room/ball");              // thrown into a lane
+        Until(() => ball.position.z > -1.5f);
+        Send("GameData", "touchball");              // the contact and the "ballup" clip's event
+        Send("GameData", "setCatPosition");
+        Until(() => Cat.CatStateAnima == 0);        // let past: the round ends and the cat walks back
+        Guide(); Guide();                           // back to the living room
         Assert.Equal(13, Step);
         Assert.Equal(0, Root.roomid);
         Host.Run(1.1f);
@@ -71,27 +73,20 @@ public class GuideTests : GameTest
         Assert.Equal(50, Step);
         Assert.False(Active("Canvas/Guides"));
         Assert.All(new[] { "play", "eat", "shit", "bathe", "sleep" }, n => Assert.Equal(50, Pref("cat1_state_" + n)));
-        // The guide's exp raised the level, so the level-up animation holds the cat (103), and
-        // ManagerUI refuses the sign-in panel when WaitSignShow comes 10 s later.
+        // The guide's exp raised the level: the level-up animation holds the cat until its clip's
+        // end event, then the sign-in panel opens 10 s after the gift.
         Assert.Equal(3, Pref("cat1_property_level"));
         Assert.Equal(103, Cat.CatStateAnima);
-        Host.Run(10.1f);
+        Send("GameData", "happyplayend");
+        Host.Run(9.5f);
         Assert.False(Active("Canvas/SignReward"));
+        Host.Run(0.5f);
+        Assert.True(Active("Canvas/SignReward"));
     }
 
-    [Fact]
-    public void ClosingTheLastStepsGiftOpensTheSignInTenSecondsLaterForAFreeCat()
+    static void Until(System.Func<bool> done)
     {
-        Returning(13);
-        Host.Run(1.1f);
-        Guide();
-        Host.Run(3);
-        Send("GameData", "CloseEffect");
-        Assert.Equal(50, Step);
-        Assert.Equal(0, Cat.CatStateAnima);
-        Host.Run(9.8f);
-        Assert.False(Active("Canvas/SignReward"));
-        Host.Run(0.3f);
-        Assert.True(Active("Canvas/SignReward"));
+        for (int i = 0; i < 600 && !done(); i++) Host.Step(0.1f);
+        Assert.True(done());
     }
 }
