@@ -751,11 +751,11 @@ public partial class GameRoot : MonoBehaviour
 						return;
 					}
 					// The time reward is granted only in room 0, and only while the SignReward
-					// panel is closed.
+					// panel is closed. A refusal keeps timereward_canget set and the frame goes on.
 					if(timereward_canget && roomid == 0 && !UIRoot.Find("SignReward").gameObject.activeSelf)
 					{
 						GotTimeReward();
-						return;
+						if(!timereward_canget) return;
 					}
 					if(FinishTaskShow == 1 && MainGame.Find("AllGameObject").gameObject.activeSelf && _GameData.GetComponent<AnimationController>().isIdle())
 					{
@@ -781,16 +781,15 @@ public partial class GameRoot : MonoBehaviour
 				//倒计时
 				if(timetasks > 0)
 				{
-					// When timetasks is at or below zero, draw_tasks runs and the task timestamp
-					// is saved. This repeats every frame until timetasks is raised above zero
-					// again.
+					// When timetasks is at or below zero, draw_tasks runs, the task timestamp
+					// is saved and online_task sets the countdown to the next 04:00 again.
 					timetasks -= Time.deltaTime;
 				}
 				else
 				{
 					draw_tasks();
 					CryptoPrefs.SetInt("cat1_task_time",DateTimeToStamp(System.DateTime.Now));
-
+					online_task();
 				}
 				if(!timereward_canget)
 				{

@@ -288,9 +288,9 @@ public partial class GameRoot : MonoBehaviour
                 // minutes.
                 if (ts1.TotalSeconds > Res.RewardInfos[69].CD * 60)
                 {
-                    // The int Range excludes MaxReward, so the amount is MiniReward..MaxReward-1.
-                    // The ice box below adds +1 to include the max.
-                    GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
+                    // The int Range excludes its upper bound, so +1 makes MaxReward itself
+                    // reachable, as at the other reward sites.
+                    GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                     CryptoPrefs.SetInt("cat1_fish_time", (DateTimeToStamp(DateTime.Now)));
                     //飞金币
                     int GoldNumber = UnityEngine.Random.Range(1, 6);
@@ -310,7 +310,7 @@ public partial class GameRoot : MonoBehaviour
             }
             else
             {
-                GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
+                GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                 CryptoPrefs.SetInt("cat1_fish_time", (DateTimeToStamp(DateTime.Now)));
                 //飞金币
                 int GoldNumber = UnityEngine.Random.Range(1, 6);
@@ -346,7 +346,7 @@ public partial class GameRoot : MonoBehaviour
 
                 if (ts1.TotalSeconds > Res.RewardInfos[69].CD * 60)
                 {
-                    GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
+                    GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                     CryptoPrefs.SetInt("cat1_flower_time", (DateTimeToStamp(DateTime.Now)));
 
                     //飞金币
@@ -365,7 +365,7 @@ public partial class GameRoot : MonoBehaviour
             }
             else
             {
-                GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
+                GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                 CryptoPrefs.SetInt("cat1_flower_time", (DateTimeToStamp(DateTime.Now)));
                 //飞金币
                 int GoldNumber = UnityEngine.Random.Range(1, 6);
@@ -406,14 +406,14 @@ public partial class GameRoot : MonoBehaviour
             // the sofa pays again after 120 minutes.
             if (ts1.TotalMinutes > Res.RewardInfos[49].CD * 60)
             {
-                GotProps(Res.RewardInfos[49].Itemid, UnityEngine.Random.Range(Res.RewardInfos[49].MiniReward, Res.RewardInfos[49].MaxReward));
+                GotProps(Res.RewardInfos[49].Itemid, UnityEngine.Random.Range(Res.RewardInfos[49].MiniReward, Res.RewardInfos[49].MaxReward + 1));
                 CryptoPrefs.SetInt("cat1_sofa_time", (DateTimeToStamp(DateTime.Now)));
             }
 
         }
         else
         {
-            GotProps(Res.RewardInfos[49].Itemid, UnityEngine.Random.Range(Res.RewardInfos[49].MiniReward, Res.RewardInfos[49].MaxReward));
+            GotProps(Res.RewardInfos[49].Itemid, UnityEngine.Random.Range(Res.RewardInfos[49].MiniReward, Res.RewardInfos[49].MaxReward + 1));
             CryptoPrefs.SetInt("cat1_sofa_time", (DateTimeToStamp(DateTime.Now)));
         }
     }
@@ -432,7 +432,7 @@ public partial class GameRoot : MonoBehaviour
 
                 if (ts1.TotalSeconds > Res.RewardInfos[69].CD * 60)
                 {
-                    GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
+                    GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                     CryptoPrefs.SetInt("cat1_bathe_time", (DateTimeToStamp(DateTime.Now)));
 
                     UIRoot.Find("batheroom/GotGold").gameObject.SetActive(true);
@@ -446,7 +446,7 @@ public partial class GameRoot : MonoBehaviour
             }
             else
             {
-                GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
+                GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                 CryptoPrefs.SetInt("cat1_bathe_time", (DateTimeToStamp(DateTime.Now)));
                 UIRoot.Find("batheroom/GotGold").gameObject.SetActive(true);
                 UIRoot.Find("batheroom/GotGold").GetComponent<UGUISpriteAnimation>().Rewind();
