@@ -8,13 +8,7 @@ using UnityEngine;
 
 public static class CryptoPrefs
 {
-	static readonly Aes aes = Aes.Create();
-	static readonly System.Collections.Generic.Dictionary<string, string> plain = new System.Collections.Generic.Dictionary<string, string>();
-
-	static CryptoPrefs()
-	{
-		aes.Key = SHA256.HashData(Encoding.UTF8.GetBytes("CryptoPrefs"));
-	}
+	static readonly byte[] Key = SHA256.HashData(Encoding.UTF8.GetBytes("CryptoPrefs"));
 
 	public static bool HasKey(string key)
 	{
@@ -55,14 +49,15 @@ public static class CryptoPrefs
 
 	static void Set(string key, string value)
 	{
-		byte[] iv = RandomNumberGenerator.GetBytes(16);
-		byte[] data = aes.EncryptCbc(Encoding.UTF8.GetBytes(value), iv);
-		byte[] all = new byte[16 + data.Length];
-		iv.CopyTo(all, 0);
-		data.CopyTo(all, 16);
-		string stored = Convert.ToBase64String(all);
-		plain[stored] = value;
-		PlayerPrefs.SetString(key, stored);
+		using (Aes aes = Aes.Create())
+		{
+			aes.Key = Key;
+			byte[] data = aes.EncryptCbc(Encoding.UTF8.GetBytes(value), aes.IV);
+			byte[] all = new byte[aes.IV.Length + data.Length];
+			aes.IV.CopyTo(all, 0);
+			data.CopyTo(all, aes.IV.Length);
+			PlayerPrefs.SetString(key, Convert.ToBase64String(all));
+		}
 	}
 
 	static string Get(string key)
@@ -71,13 +66,11 @@ public static class CryptoPrefs
 		{
 			return null;
 		}
-		string stored = PlayerPrefs.GetString(key);
-		string value;
-		if (!plain.TryGetValue(stored, out value))
+		byte[] all = Convert.FromBase64String(PlayerPrefs.GetString(key));
+		using (Aes aes = Aes.Create())
 		{
-			byte[] all = Convert.FromBase64String(stored);
-			value = plain[stored] = Encoding.UTF8.GetString(aes.DecryptCbc(all.AsSpan(16), all.AsSpan(0, 16)));
+			aes.Key = Key;
+			return Encoding.UTF8.GetString(aes.DecryptCbc(all.AsSpan(16), all.AsSpan(0, 16)));
 		}
-		return value;
 	}
 }
