@@ -50,8 +50,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Host.Log(message?.ToString());
-        public static void LogError(object message) => Host.Error(message?.ToString());
-        public static void LogException(Exception e) => Host.Error(e.ToString());
     }
 
     /// <summary>Kept in a file in Application.persistentDataPath, written on Save and on each Set.</summary>
@@ -71,10 +69,8 @@ namespace UnityEngine
         }
         static void Set(string key, object v) { values[key] = JsonSerializer.SerializeToElement(v); Save(); }
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (float)v.GetDouble() : defaultValue;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteKey(string key) { values.Remove(key); Save(); }

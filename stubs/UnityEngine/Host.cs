@@ -53,7 +53,6 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, Action<GameObject> build) => prefabs[path] = build;
         /// <summary>Keeps these inspector fields unset (the inspector leaves them empty).</summary>
         public static void Leave(Component c, params string[] fields) { foreach (var f in fields) leave.Add((c, f)); }
-        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
         public static void SetInternet(bool reachable) => Application.internetReachability = reachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 
         /// <summary>The pointer goes down on that object's collider for the next frame.</summary>
@@ -62,8 +61,6 @@ namespace UnityEngine
         /// <summary>A trigger contact, as the physics engine delivers it: OnTriggerEnter on the scripts of each side that have one.</summary>
         public static void Trigger(GameObject a, GameObject b) { foreach (var (x, y) in new[] { (a, b), (b, a) }) foreach (var s in x.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnTriggerEnter", y.GetComponent<Collider>()); }
         public static void SetAxis(string axis, float value) => Input.axes[axis] = value;
-        /// <summary>The Android side's pause and resume, delivered to every script.</summary>
-        public static void Pause(bool paused) { foreach (var b in Behaviours()) Send(b, "OnApplicationPause", paused); }
 
         /// <summary>An existing object by path from a scene root ("Canvas/MainUI/gold"), or null.</summary>
         public static GameObject Find(string path)

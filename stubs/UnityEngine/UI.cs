@@ -19,10 +19,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour
-    {
-        public Color color { get; set; } = Color.white;
-    }
+    public class Graphic : Behaviour { }
     public class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
