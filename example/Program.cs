@@ -2,7 +2,6 @@
 // standard input as the engine would) and no more. Lines: send <path> <method> [arg], click <path>,
 // tap <path>, key <KeyCode>, wait <seconds>, show <path>, quit. Quote a path that holds spaces.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -25,8 +24,9 @@ static class Program
             var words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
             if (words.Count == 0) continue;
             var arg = words.Count > 1 ? words[1] : "";
-            var go = words[0] == "wait" || words[0] == "key" || words[0] == "quit" ? null : Host.Find(arg);
-            if (go == null && (words[0] == "send" || words[0] == "click" || words[0] == "tap" || words[0] == "show")) { Console.WriteLine("no object " + arg); continue; }
+            var onObject = words[0] is "send" or "click" or "tap" or "show";
+            var go = onObject ? Host.Find(arg) : null;
+            if (onObject && go == null) { Console.WriteLine("no object " + arg); continue; }
             switch (words[0])
             {
                 case "send": go.SendMessage(words[2], words.Count > 3 ? words[3] : null); Host.Step(); break;
@@ -34,12 +34,10 @@ static class Program
                 case "tap": Host.Tap(go); Host.Step(); break;
                 case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg)); Host.Step(); break;
                 case "wait": Host.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
-                case "show": Show(go, arg); break;
+                case "show": Console.WriteLine(arg + ": " + Host.Describe(go)); break;
                 case "quit": return;
                 default: Console.WriteLine("unknown: " + words[0]); break;
             }
         }
     }
-
-    static void Show(GameObject go, string path) => Console.WriteLine(path + ": " + Host.Describe(go));
 }

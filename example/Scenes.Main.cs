@@ -40,7 +40,7 @@ public static partial class Scenes
         Host.RegisterPrefab("CanvasLoad/TextHint", p => p.AddComponent<TextHintScript>());
         Host.RegisterPrefab("CanvasLoad/SpecialOffer", p => p.AddComponent<SpecialOfferScript>());
         Host.RegisterPrefab("CanvasLoad/PlayVideoBox", p => p.AddComponent<PlayVideoBoxScript>());
-        Host.RegisterPrefab("CanvasLoad/ReturnTT", p => { var r = p.AddComponent<ReturnTTScript>(); Child(p, "ReturnBtn"); Children(p, "ReturnBtn/YES", "ReturnBtn/NO", "ReturnBtn/YES (1)", "ReturnBtn/NO (1)", "box/Gift"); });
+        Host.RegisterPrefab("CanvasLoad/ReturnTT", p => { p.AddComponent<ReturnTTScript>(); Children(p, "ReturnBtn/YES", "ReturnBtn/NO", "ReturnBtn/YES (1)", "ReturnBtn/NO (1)", "box/Gift"); });
     }
 
     /// <summary>The main scene: GameData with its scripts, the Canvas panels and the 3D rooms.</summary>

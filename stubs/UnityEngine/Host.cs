@@ -106,14 +106,13 @@ namespace UnityEngine
             if (pointerTarget != null && pointerTarget.gameObject.activeInHierarchy)
                 foreach (var b in pointerTarget.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(b, "OnMouseDown", null);
             var all = Behaviours();
-            foreach (var b in all) if (!b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Send(b, "OnApplicationPause", false, true); Send(b, "Start", null, true); }
-            foreach (var b in all) if (b.started && b.isActiveAndEnabled && !b.destroyed) Send(b, "Update", null, true);
-            foreach (var b in all) if (b.started && b.isActiveAndEnabled && !b.destroyed) Send(b, "LateUpdate", null, true);
+            foreach (var b in all) if (!b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Send(b, "OnApplicationPause", false); Send(b, "Start", null); }
+            foreach (var b in all) if (b.started && b.isActiveAndEnabled && !b.destroyed) Send(b, "Update", null);
+            foreach (var b in all) if (b.started && b.isActiveAndEnabled && !b.destroyed) Send(b, "LateUpdate", null);
             foreach (var c in coroutines.Where(c => !(c.waiting is WaitForEndOfFrame) && c.until <= Time.time).ToList()) Resume(c);
             foreach (var p in invokes.Where(p => p.due <= Time.time + 1e-5f).OrderBy(p => p.due).ThenBy(p => p.seq).ToList())
             {
                 if (p.rate > 0) p.due += p.rate; else invokes.Remove(p);
-                if (p.target.destroyed) { invokes.Remove(p); continue; }
                 var m = FindMethod(p.target.GetType(), p.method);
                 if (m == null) Error("Trying to Invoke method: " + p.target.GetType().Name + "." + p.method + " couldn't be called.");
                 else Call(() => m.Invoke(p.target, null));
@@ -164,7 +163,7 @@ namespace UnityEngine
             foreach (var mb in g.components.OfType<MonoBehaviour>().ToList()) if (!mb.awoken) Awake(mb);
             foreach (var c in g.transform.children.ToList()) AwakeTree(c.go);
         }
-        internal static void Awake(MonoBehaviour mb) { mb.awoken = true; Send(mb, "Awake", null, true); }
+        internal static void Awake(MonoBehaviour mb) { mb.awoken = true; Send(mb, "Awake", null); }
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo FindMethod(Type t, string name)
@@ -174,15 +173,17 @@ namespace UnityEngine
                 m = k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
             return methods[(t, name)] = m;
         }
-        static void Send(MonoBehaviour b, string method, object arg, bool quiet = true)
+        /// <summary>Calls that method by name if the script has one (a coroutine is started); false if it has none.</summary>
+        internal static bool Send(MonoBehaviour b, string method, object arg)
         {
             var m = FindMethod(b.GetType(), method);
-            if (m == null || b.GetType().Assembly == typeof(Host).Assembly && m.DeclaringType == typeof(MonoBehaviour)) return;
+            if (m == null) return false;
             Call(() =>
             {
                 var r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
                 if (r is IEnumerator e) b.StartCoroutine(e);
             });
+            return true;
         }
         internal static void Call(Action a)
         {
@@ -245,14 +246,14 @@ namespace UnityEngine
 
         internal static Object Clone(Object original)
         {
-            if (original is Component comp) { var map0 = new Dictionary<Object, Object>(); CloneTree(comp.gameObject, null, map0); return map0[comp]; }
-            if (!(original is GameObject src)) return original;
+            var src = original as GameObject ?? (original as Component)?.gameObject;
+            if (src == null) return original;
             var map = new Dictionary<Object, Object>();
             var g = CloneTree(src, null, map);
             g.name = src.name + "(Clone)";
-            foreach (var pair in map) if (pair.Key is MonoBehaviour || pair.Key is Behaviour) Remap(pair.Key, pair.Value, map);
+            foreach (var pair in map) if (pair.Key is Behaviour) Remap(pair.Value, map);
             if (g.activeInHierarchy) AwakeTree(g);
-            return g;
+            return map[original];
         }
 
         static GameObject CloneTree(GameObject src, GameObject parent, Dictionary<Object, Object> map)
@@ -277,7 +278,7 @@ namespace UnityEngine
             return g;
         }
 
-        static void Remap(Object from, Object to, Dictionary<Object, Object> map)
+        static void Remap(Object to, Dictionary<Object, Object> map)
         {
             for (var t = to.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

@@ -126,14 +126,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             bool found = false;
-            foreach (var c in components.ToArray())
-            {
-                if (!(c is MonoBehaviour)) continue;
-                var m = Host.FindMethod(c.GetType(), methodName);
-                if (m == null) continue;
-                found = true;
-                Host.Call(() => m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }));
-            }
+            foreach (var c in components.OfType<MonoBehaviour>().ToList()) found |= Host.Send(c, methodName, value);
             if (!found) Host.Error("SendMessage " + methodName + " has no receiver on " + name);
         }
 

@@ -53,6 +53,8 @@ public abstract class GameTest : IDisposable
     protected static void Send(string path, string method, object arg = null) { Go(path).SendMessage(method, arg); Host.Step(); }
     protected static void Click(string path) { Go(path).GetComponent<Button>().onClick.Invoke(); Host.Step(); }
     protected static void Tap(string path) { Host.Tap(Go(path)); Host.Step(); }
+    /// <summary>Frames of 0.1 s until the game gets there (at most 100 s).</summary>
+    protected static void Until(Func<bool> done, float dt = 0.1f) { for (int i = 0; !done(); i++) { Assert.True(i < 1000, "timed out"); Host.Step(dt); } }
     protected static void Key(KeyCode key) { Host.Key(key); Host.Step(); }
     protected static string Text(string path) => Go(path).GetComponent<Text>().text;
     protected static int Pref(string key) => CryptoPrefs.GetInt(key, 0);

@@ -83,10 +83,4 @@ public class GuideTests : GameTest
         Host.Run(0.5f);
         Assert.True(Active("Canvas/SignReward"));
     }
-
-    static void Until(System.Func<bool> done)
-    {
-        for (int i = 0; i < 600 && !done(); i++) Host.Step(0.1f);
-        Assert.True(done());
-    }
 }
