@@ -23,7 +23,7 @@ public static partial class Scenes
             Child(p, "huasa").AddComponent<movelinyu>().fixedposition = Child(p, "huasa_rest").transform;
             Child(p, "huasa").transform.Find("huasa").gameObject.SetActive(false);
         });
-        Host.RegisterPrefab("GameLoad/woshi", p => { Children(p, "naozhong", "woshi_chuang", "sleep_lighting", "woshi_yigui01/yiguitt"); Child(p, "effect_sleep").SetActive(false); });
+        Host.RegisterPrefab("GameLoad/woshi", p => { Children(p, "naozhong", "woshi_chuang", "sleep_lighting"); Child(p, "woshi_yigui01/yiguitt").SetActive(false); Child(p, "effect_sleep").SetActive(false); });
         Host.RegisterPrefab("GameLoad/youlechang", p => Children(p, "Plane", "Indicator"));
         Host.RegisterPrefab("CatModel/Cat_Beng", p => { Child(p, "body"); p.AddComponent<Animator>(); Dress(p); });
         Host.RegisterPrefab("food_item_", p => p.AddComponent<FoodItem>());
@@ -57,7 +57,7 @@ public static partial class Scenes
         At(world + "living_room/showgold");
         foreach (var m in Models) Dress(At(world + m));
         Children(At(world + "Cat"), BodyParts.Concat(new[] { "cangying", "shuaishui", "body", "eye_l", "eye_r", "shetou" }).ToArray());
-        At(world + "Cat").AddComponent<Animator>();
+        At(world + "Cat").AddComponent<Animator>().Next["jumpup"] = "sofa"; // seated on the sofa until "jumpdown"
         for (int i = 1; i <= 5; i++) At(world + "Cat/catwant/state" + i);
         At(world + "Cat_Bathe").SetActive(false);
         foreach (var holder in new[] { "PaoPao", "PaoPao1" })
@@ -117,7 +117,7 @@ public static partial class Scenes
 
     static void MainCanvas()
     {
-        var canvas = At("Canvas");
+        UICanvas(At("Canvas"));
         foreach (var panel in new[] { "MainUI", "toolbar/foods/Viewport/Content", "toolbar/plays/Viewport/Content", "Jigsaw/Jigsaw_bg", "TimeReward", "MagicCat/rewards", "Task/Scroll View/Viewport/Content", "Setting", "Photo/BG", "Fitting Room/Scroll View/Viewport/Content", "Furnitures", "SignReward", "LittleGame/BG" }) At("Canvas/" + panel);
         Add<toolbarmove>("Canvas/toolbar");
         Add<FittingRoom>("Canvas/Fitting Room");
@@ -132,8 +132,10 @@ public static partial class Scenes
         foreach (var shop in new[] { "Food", "Toy" })
             for (int i = 1; i <= 6; i++)
                 Add<ShopFoodItem>("Canvas/Shopping/" + shop + "/food_" + i).ShoppingTrolley = At("Canvas/Shopping/" + shop + "/ShoppingTrolley").transform;
+        // The jigsaw cells where JigsawManager snaps their pieces, and the white frame where a piece waits.
+        var cells = new[] { (-96f, 272f), (267f, 234f), (629f, 272f), (-132.5f, -16f), (267f, -16f), (669f, -16f), (-93f, -302f), (268f, -264f), (629f, -302f), (-676f, -302f) };
+        for (int i = 0; i < 10; i++) At("Canvas/Jigsaw/Jigsaw/" + (i < 9 ? "jigsaw_" + i : "white")).transform.localPosition = new Vector3(cells[i].Item1, cells[i].Item2, 0);
         for (int i = 0; i < 9; i++) Add<JigsawItem>("Canvas/Jigsaw/Jigsaw/jigsaw_" + i);
-        At("Canvas/Jigsaw/Jigsaw/white");
         foreach (var name in new[] { "MainUI/play", "MainUI/eat", "MainUI/sleep", "MainUI/bathe", "MainUI/shit" }) At("Canvas/" + name).AddComponent<Button>();
         foreach (var t in new[] { "play", "eat", "sleep", "bathe", "shit" }) At("Canvas/MainUI/" + t + "/value").AddComponent<CanvasGroup>().alpha = 0;
         At("Canvas/GotShow").AddComponent<CanvasGroup>().alpha = 0;

@@ -43,6 +43,7 @@ public static partial class Scenes
     static void Mini()
     {
         var space = Add<OuterSpace>("Canvas");
+        UICanvas(space.gameObject);
         var ship = At("Canvas/player");
         ship.tag = "Player";
         ship.AddComponent<BoxCollider>();
@@ -58,6 +59,9 @@ public static partial class Scenes
         Add<BGMove>("Canvas/bg_2");
         new GameObject("GameMusic").AddComponent<AudioSource>();
     }
+
+    /// <summary>A canvas laid out for 1920 wide: one of its units is one screen pixel, its centre the screen's.</summary>
+    static void UICanvas(GameObject canvas) => canvas.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 
     /// <summary>The object at that path from the scene root, created blank where missing.</summary>
     static GameObject At(string path) => GameObject.Find(path);

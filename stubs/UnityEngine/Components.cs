@@ -131,15 +131,19 @@ namespace UnityEngine
 
     /// <summary>
     /// The clips are asset data: Play makes the named state current for one second, then the
-    /// default state returns. The default state, and any state named with "idle", answers for any
+    /// default state returns, or the looping state that the host's table puts after it (Next), which
+    /// stays until the next Play. The default state, and any state named with "idle", answers for any
     /// name or tag containing "idle". No animation events are invented.
     /// </summary>
     public class Animator : Behaviour
     {
         string state;
         float started;
+        bool looping;
         internal readonly System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
-        public void Play(string stateName) { state = stateName; started = Time.time; }
+        /// <summary>The state machine's data: the looping state a clip's end leads to (its name is its tag).</summary>
+        public readonly System.Collections.Generic.Dictionary<string, string> Next = new System.Collections.Generic.Dictionary<string, string>();
+        public void Play(string stateName) { state = stateName; started = Time.time; looping = false; }
         public void Play(string stateName, int layer, float normalizedTime) => Play(stateName);
         public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
         public void Update(float deltaTime) { }
@@ -147,7 +151,12 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            if (state != null && Time.time - started >= 1f) state = null;
+            if (state != null && !looping && Time.time - started >= 1f)
+            {
+                looping = Next.TryGetValue(state, out var next);
+                state = looping ? next : null;
+                started = Time.time;
+            }
             return new AnimatorStateInfo(state, state == null ? 0 : Time.time - started);
         }
     }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine, not Unity: the stand-in-only entry the host (example/ and the
 // tests) uses to play the engine's part: register scenes and prefabs, load a scene, step frames
 // (Start/Update/LateUpdate, coroutines, due Invokes, Destroys, then a pending scene load), press
-// the pointer on a collider or a key, and read what the game logged or asked of the Android side.
+// or hold the pointer on a collider, click, drag, a key, a trigger contact, and read what the game
+// logged or asked of the Android side.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,7 +24,7 @@ namespace UnityEngine
         internal static string pendingScene;
         internal static Collider pointerTarget;
         internal static Vector3? pointerPoint;
-        static Collider tapTarget; static Vector3? tapPoint; static bool tapPending;
+        static Collider tapTarget, held; static Vector3? tapPoint; static bool tapPending;
         static readonly HashSet<KeyCode> keysPending = new HashSet<KeyCode>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
@@ -41,7 +42,7 @@ namespace UnityEngine
         {
             roots.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear(); prefabs.Clear(); assets.Clear(); leave.Clear();
             Errors.Clear(); AndroidCalls.Clear(); keysPending.Clear(); Input.keysDown.Clear(); Input.axes.Clear();
-            tapPending = false; tapTarget = null; pointerTarget = null; pendingScene = null; QuitRequested = false; LoadedScene = null;
+            tapPending = false; tapTarget = held = null; pointerTarget = null; pendingScene = null; QuitRequested = false; LoadedScene = null;
             Time.time = 0; Time.deltaTime = 0;
             Random.rng = seed.HasValue ? new System.Random(seed.Value) : new System.Random();
             Application.persistentDataPath = dataPath;
@@ -55,31 +56,97 @@ namespace UnityEngine
         public static void Leave(Component c, params string[] fields) { foreach (var f in fields) leave.Add((c, f)); }
         public static void SetInternet(bool reachable) => Application.internetReachability = reachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 
-        /// <summary>The pointer goes down on that object's collider for the next frame.</summary>
-        public static void Tap(GameObject target, Vector3? point = null) { tapTarget = target.GetComponent<Collider>(); tapPoint = point; tapPending = true; }
+        /// <summary>The pointer goes down on that object's collider (on nothing, for null) for the next frame.</summary>
+        public static void Tap(GameObject target, Vector3? point = null) { tapTarget = target?.GetComponent<Collider>(); tapPoint = point; tapPending = true; }
+        /// <summary>The pointer goes down on that object's collider and stays down over the frames until Release.</summary>
+        public static void Hold(GameObject target) { Tap(target); held = tapTarget; }
+        public static void Release() => held = null;
         public static void Key(KeyCode key) => keysPending.Add(key);
-        /// <summary>A trigger contact, as the physics engine delivers it: OnTriggerEnter on the scripts of each side that have one.</summary>
-        public static void Trigger(GameObject a, GameObject b) { foreach (var (x, y) in new[] { (a, b), (b, a) }) foreach (var s in x.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnTriggerEnter", y.GetComponent<Collider>()); }
-        public static void SetAxis(string axis, float value) => Input.axes[axis] = value;
+        /// <summary>A UI click as the event system gives it: a hidden button takes none; the press is a pointer press for the next frame.</summary>
+        public static bool Click(GameObject button)
+        {
+            if (!button.activeInHierarchy) return false;
+            Tap(null);
+            Call(() => button.GetComponent<UI.Button>().onClick.Invoke());
+            return true;
+        }
+        /// <summary>
+        /// A trigger contact, as the physics engine delivers it: OnTriggerEnter on the scripts of each side that have
+        /// one; only between objects active in the hierarchy with their colliders enabled (false, and no contact, otherwise).
+        /// </summary>
+        public static bool Trigger(GameObject a, GameObject b)
+        {
+            if (!new[] { a, b }.All(g => g.activeInHierarchy && g.GetComponent<Collider>().enabled)) return false;
+            foreach (var (x, y) in new[] { (a, b), (b, a) }) foreach (var s in x.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnTriggerEnter", y.GetComponent<Collider>());
+            return true;
+        }
+        /// <summary>
+        /// A UI drag of that object to a screen point: its drag handlers begin where it is, then drag and end at the
+        /// point; the horizontal move is the "Mouse X" axis for the next frame.
+        /// </summary>
+        public static void Drag(GameObject go, Vector2 to)
+        {
+            var from = ScreenPoint(go);
+            Input.axes["Mouse X"] = to.x - from.x;
+            foreach (var h in go.components.OfType<EventSystems.IEventSystemHandler>().ToList())
+                Call(() =>
+                {
+                    (h as EventSystems.IBeginDragHandler)?.OnBeginDrag(new EventSystems.PointerEventData { position = from });
+                    (h as EventSystems.IDragHandler)?.OnDrag(new EventSystems.PointerEventData { position = to });
+                    (h as EventSystems.IEndDragHandler)?.OnEndDrag(new EventSystems.PointerEventData { position = to });
+                });
+        }
 
-        /// <summary>An existing object by path from a scene root ("Canvas/MainUI/gold"), or null.</summary>
+        /// <summary>An existing object by path from a scene root ("Canvas/MainUI/gold"), or null; "name[n]" is the n-th (from 0) of that name.</summary>
         public static GameObject Find(string path)
         {
             var parts = path.Split('/');
-            var t = roots.FirstOrDefault(r => r.name == parts[0] && !r.destroyed)?.transform;
-            foreach (var p in parts.Skip(1)) t = t?.children.FirstOrDefault(c => c.go.name == p && !c.go.destroyed);
+            var t = Pick(roots.Select(r => r.transform), parts[0]);
+            foreach (var p in parts.Skip(1)) t = t == null ? null : Pick(t.children, p);
             return t?.gameObject;
+        }
+        static Transform Pick(IEnumerable<Transform> list, string part)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(part, @"^(.*)\[(\d+)\]$");
+            var name = m.Success ? m.Groups[1].Value : part;
+            return list.Where(c => c.go.name == name && !c.go.destroyed).ElementAtOrDefault(m.Success ? int.Parse(m.Groups[2].Value) : 0);
+        }
+
+        /// <summary>
+        /// A method called by name on the object's scripts (on that script alone, when the method is named
+        /// "Script.method", as a button's OnClick targets one script), a typed number converted to the parameter's
+        /// type; false where no script has it.
+        /// </summary>
+        public static bool Message(GameObject go, string method, string arg)
+        {
+            var dot = method.LastIndexOf('.');
+            var script = dot < 0 ? null : method.Substring(0, dot);
+            method = method.Substring(dot + 1);
+            bool found = false;
+            foreach (var b in go.components.OfType<MonoBehaviour>().Where(b => script == null || b.GetType().Name == script).ToList())
+            {
+                var ps = FindMethod(b.GetType(), method)?.GetParameters();
+                if (ps == null) continue;
+                found = true;
+                Call(() => Send(b, method, ps.Length == 1 && arg != null ? Convert.ChangeType(arg, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : arg));
+            }
+            return found;
         }
 
         /// <summary>A parameter the game set on an Animator (SetBool/SetInteger), or null.</summary>
         public static object Parameter(Animator animator, string name) => animator.parameters.TryGetValue(name, out var v) ? v : null;
 
-        /// <summary>Its active state and the Texts in it and under it, as "show" prints them.</summary>
+        /// <summary>Its active state, its screen point and picture, and the Texts in it and under it, as "show" prints them.</summary>
         public static string Describe(GameObject go)
         {
             var texts = Tree(go).SelectMany(g => g.components.OfType<UI.Text>()).Where(t => t.text != "").Select(t => t.gameObject.name + "=\"" + t.text + "\"");
-            return (go.activeInHierarchy ? "active" : go.activeSelf ? "active, under an inactive parent" : "inactive") + string.Concat(texts.Select(t => " " + t));
+            var at = ScreenPoint(go);
+            var sprite = go.components.OfType<UI.Image>().FirstOrDefault()?.sprite;
+            return (go.activeInHierarchy ? "active" : go.activeSelf ? "active, under an inactive parent" : "inactive") + $" at ({at.x:0}, {at.y:0})"
+                + (sprite == null ? "" : " sprite=" + sprite.name) + string.Concat(texts.Select(t => " " + t));
         }
+        /// <summary>Where the object shows on the screen: a world unit is 100 pixels from the screen's centre, as RectTransformUtility maps it.</summary>
+        public static Vector2 ScreenPoint(GameObject go) { var p = go.transform.position; return new Vector2(p.x * 100 + Screen.width / 2f, p.y * 100 + Screen.height / 2f); }
 
         public static void LoadScene(string name)
         {
@@ -98,12 +165,13 @@ namespace UnityEngine
 
         public static void Run(float seconds, float dt = 1f / 30f) { for (float t = 0; t < seconds - 1e-4f; t += dt) Step(dt); }
 
-        public static void Step(float dt = 1f / 30f)
+        /// <summary>One frame; true when it loaded a scene.</summary>
+        public static bool Step(float dt = 1f / 30f)
         {
             Time.deltaTime = dt; Time.time += dt;
-            Input.mouseDown = Input.mouseHeld = tapPending; pointerTarget = tapPending ? tapTarget : null; pointerPoint = tapPoint; tapPending = false;
+            Input.mouseDown = tapPending; Input.mouseHeld = tapPending || held != null; pointerTarget = tapPending ? tapTarget : held; pointerPoint = tapPoint; tapPending = false;
             Input.keysDown.Clear(); Input.keysDown.UnionWith(keysPending); keysPending.Clear();
-            if (pointerTarget != null && pointerTarget.gameObject.activeInHierarchy)
+            if (Input.mouseDown && pointerTarget != null && pointerTarget.gameObject.activeInHierarchy)
                 foreach (var b in pointerTarget.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(b, "OnMouseDown", null);
             var all = Behaviours();
             foreach (var b in all) if (!b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Send(b, "OnApplicationPause", false); Send(b, "Start", null); }
@@ -119,8 +187,10 @@ namespace UnityEngine
             }
             foreach (var c in coroutines.Where(c => c.waiting is WaitForEndOfFrame).ToList()) Resume(c);
             while (destroyQueue.Count > 0) { var o = destroyQueue[0]; destroyQueue.RemoveAt(0); DestroyNow(o); }
-            Input.mouseDown = Input.mouseHeld = false; pointerTarget = null; Input.keysDown.Clear();
-            if (pendingScene != null) { var s = pendingScene; pendingScene = null; LoadScene(s); }
+            Input.mouseDown = Input.mouseHeld = false; pointerTarget = null; Input.keysDown.Clear(); Input.axes.Clear();
+            if (pendingScene == null) return false;
+            var s = pendingScene; pendingScene = null; LoadScene(s);
+            return true;
         }
 
         internal static void Resume(Coroutine c)

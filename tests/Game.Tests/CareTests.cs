@@ -70,6 +70,20 @@ public class CareTests : GameTest
     }
 
     [Fact]
+    public void OnTheSofaTheCatSitsUntilTheJumpDownIsTapped()
+    {
+        Home();
+        Tap(World + "living_room/keting/shafa");
+        Host.Run(3);
+        Assert.True(Script<AnimationController>("GameData").isAnimaType("sofa"));
+        Assert.False(Active(World + "Cat/cat_body"));
+        Tap(World + "living_room/keting/jumpdown");
+        Host.Run(2);
+        Assert.Equal(0, Cat.CatStateAnima);
+        Assert.True(Active(World + "Cat/cat_body"));
+    }
+
+    [Fact]
     public void TheDoorRefusesATiredCatWithTheHint()
     {
         Home(("state_sleep", 15));
@@ -182,7 +196,9 @@ public class CareTests : GameTest
         Assert.Equal(30, Root.PaoPaoCount);
         Assert.Equal(80, Need("bathe"));
         Assert.Equal("Cat00", Skin());
+        Hold(Wc + "huasa");
         foreach (var blob in Blobs("PaoPao1")) Touch(Go(Wc + "huasa/huasa"), blob);
+        Host.Release();
         Assert.Equal(0, Root.PaoPaoCount);
         Assert.Equal(100, Need("bathe"));
         Assert.Equal("100%", Text("Canvas/batheroom/Value"));

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -108,8 +107,7 @@ public class ClothesPhotoTests : GameTest
         Send("GameData", "GoToSleepRoom");
         Tap("MainGame/AllGameObject/sleep_room/woshi/woshi_yigui01");
         Assert.True(Active(Fit + "Hats/Hats_4"));
-        Host.SetAxis("Mouse X", 2);
-        Script<ModelRotate>("Canvas/Fitting Room/FitCatRotate").OnDrag(new PointerEventData());
+        Host.Drag(Go("Canvas/Fitting Room/FitCatRotate"), new Vector2(Screen.width / 2 + 2, 0));
         Host.Step();
         Assert.Equal(350, Go("MainGame/Fit/FitCat").transform.localEulerAngles.y, 3);
     }

@@ -51,7 +51,7 @@ public abstract class GameTest : IDisposable
     protected static GameObject Go(string path) => Host.Find(path) ?? throw new Xunit.Sdk.XunitException("no object " + path);
     protected static bool Active(string path) => Go(path).activeInHierarchy;
     protected static void Send(string path, string method, object arg = null) { Go(path).SendMessage(method, arg); Host.Step(); }
-    protected static void Click(string path) { Go(path).GetComponent<Button>().onClick.Invoke(); Host.Step(); }
+    protected static void Click(string path) { Assert.True(Host.Click(Go(path)), path + " is hidden"); Host.Step(); }
     protected static void Tap(string path) { Host.Tap(Go(path)); Host.Step(); }
     /// <summary>Frames of 0.1 s until the game gets there (at most 100 s).</summary>
     protected static void Until(Func<bool> done, float dt = 0.1f) { for (int i = 0; !done(); i++) { Assert.True(i < 1000, "timed out"); Host.Step(dt); } }
@@ -60,6 +60,8 @@ public abstract class GameTest : IDisposable
     protected static int Pref(string key) => CryptoPrefs.GetInt(key, 0);
     protected static T Script<T>(string path) => Go(path).GetComponent<T>();
     /// <summary>Both sides of a trigger contact, as the physics engine delivers it.</summary>
-    protected static void Touch(GameObject a, GameObject b) => Host.Trigger(a, b);
+    protected static void Touch(GameObject a, GameObject b) => Assert.True(Host.Trigger(a, b), "no contact");
+    /// <summary>The pointer held down on that object over the frames until Host.Release().</summary>
+    protected static void Hold(string path) { Host.Hold(Go(path)); Host.Step(); }
     protected static int Count(string method) => Host.AndroidCalls.Count(c => c == method || c.StartsWith(method + "("));
 }

@@ -34,7 +34,9 @@ public class GuideTests : GameTest
         Assert.Equal(30, Root.roomid);
         foreach (var blob in Blobs) Touch(Go(World + "bath_room/weishengjian/zaojin"), blob);
         Host.Run(0.1f);
+        Hold(World + "bath_room/weishengjian/huasa");
         foreach (var blob in Blobs) Touch(Go(World + "bath_room/weishengjian/huasa/huasa"), blob);
+        Host.Release();
         Host.Step();
         Assert.Equal(100, Pref("cat1_state_bathe"));
         Guide();                                    // 8: back to the WC

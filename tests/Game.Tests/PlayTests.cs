@@ -188,13 +188,6 @@ public class PlayTests : GameTest
         Assert.Equal(60, PlayAfterCountUp());
     }
 
-    /// <summary>The nine cells and the white frame apart, as the scene lays them out.</summary>
-    static void LayOutBoard()
-    {
-        for (int i = 0; i < 9; i++) Go("Canvas/Jigsaw/Jigsaw/jigsaw_" + i).transform.localPosition = new Vector3(300 * (i % 3), -300 * (i / 3), 0);
-        Go("Canvas/Jigsaw/Jigsaw/white").transform.localPosition = new Vector3(-1000, 0, 0);
-    }
-
     /// <summary>The piece in play: the one still draggable.</summary>
     static GameObject Piece()
     {
@@ -205,12 +198,12 @@ public class PlayTests : GameTest
     /// <summary>The cell a piece belongs on, as its picture part shows ("dog_4").</summary>
     static int CellOf(GameObject piece) => int.Parse(piece.GetComponent<Image>().sprite.name.Split('_')[1]);
 
-    /// <summary>The drag ends with the piece on that cell: the cell's trigger gets the piece's collider.</summary>
+    /// <summary>The piece dragged onto that cell's screen point, where it touches the cell.</summary>
     static void Drop(GameObject piece, int cell)
     {
         var c = Go("Canvas/Jigsaw/Jigsaw/jigsaw_" + cell);
-        piece.transform.position = c.transform.position;
-        c.SendMessage("OnTriggerEnter", piece.GetComponent<Collider>());
+        Host.Drag(piece, Host.ScreenPoint(c));
+        Touch(piece, c);
         Host.Step();
     }
     static void FinishPicture() { for (var p = Piece(); p != null; p = Piece()) Drop(p, CellOf(p)); }
@@ -219,7 +212,6 @@ public class PlayTests : GameTest
     public void TheJigsawSnapsEachPieceOnItsCellAndPaysByPicturesDone()
     {
         Returning();
-        LayOutBoard();
         Tap(World + "living_room/keting/GoToJigsaw");
         Assert.True(Active("Canvas/Jigsaw"));
         var piece = Piece();
@@ -256,7 +248,6 @@ public class PlayTests : GameTest
     public void AfterTheThirdPictureOnlyFinishIsOfferedAndItPaysTheMost()
     {
         Returning();
-        LayOutBoard();
         Send("GameData", "ShowJigsaw");
         for (int n = 1; n <= 3; n++)
         {

@@ -135,6 +135,7 @@ public class ShopTests : GameTest
         foreach (var buy in new[] { "BuyFristCharge", "BuyOverflowGift", "BuyOverflowGift1", "BuyOverflowGift2" }) Send("GameData", buy);
         Send("GameData", "OpenSpecialOff");
         Click("Canvas/SpecialOffer/SpecialOffer/btn");
+        Send("GameData", "OpenDiscount");
         Click(Dis + "two/TwoBtn");
         Assert.Equal(8, Count("ShowCannotPay"));
         Assert.Equal(8, Count("GetSwitch(pay_estimate)"));
