@@ -15,6 +15,8 @@ public static partial class Scenes
     {
         Host.RegisterScene("StartLoading", MainScene);
         Host.RegisterPrefab("GameLoad/chufang", p => Children(p, "curfood", "bigfood", "foodmodel", "foodtexiao", "bingjilinji", "zhazhiji", "weibolu", "IceUpDoor", "IceDownDoor", "Cat bowl"));
+        // The foods without a prebuilt model under foodmodel: CatController.eattingother eats three parts of each.
+        foreach (var id in new[] { 21, 24, 30 }) Host.RegisterPrefab("Foods/food_" + id, p => Children(p, "part_1", "part_2", "part_3"));
         Host.RegisterPrefab("GameLoad/weishengjian", p =>
         {
             Children(p, "wc_door", "wc_door_close", "wc_door_open", "Cylinder001", "yupen", "shuilongtou", "maoshapen");

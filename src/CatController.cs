@@ -1880,6 +1880,7 @@ public class CatController : MonoBehaviour
                             break;
                         case "GoToJigsaw"://开始拼图游戏
                             _GameData.GetComponent<JigsawManager>().ShowJigsaw();
+                            _GameData.GetComponent<GameRoot>().CloseMainAll();
                             break;
                         case "woshi_chuang":
                             //猫床

@@ -237,6 +237,7 @@ public class Discount : MonoBehaviour {
         // Charge and flag the bundle as paid before granting, so a repeat click is refused by the
         // flag check.
         CryptoPrefs.SetInt("cat1_coin_money", (CryptoPrefs.GetInt("cat1_coin_money", 0) - price));
+        GameObject.Find("GameData").GetComponent<GameRoot>().SyncCoins();
         if (payid == 1)
             CryptoPrefs.SetInt("cat1_discount_onepay", 1);
         else if (payid == 2)

@@ -73,10 +73,13 @@ public class FoodItem : MonoBehaviour
 		CryptoPrefs.SetInt("cat1_items_" + curfood.ItemId, count - 1);
 		GameRoot gameroot = _GameData.GetComponent<GameRoot>();
 		CatController cat = _GameData.GetComponent<CatController>();
-		// CatController.eattingfood adds FoodOfPen to the eat value and clears it.
+		// CatController.eattingfood (or eattingother for a food made under bigfood) adds FoodOfPen
+		// to the eat value and clears it.
 		gameroot.FoodOfPen = curfood.Hunger;
-		cat.eatfoodtype = 0;
-		cat.putfoodeffect(0);
+		cat.selectfoodput(curfood.ItemId);
+		// Ids 10-12 and 17-20 are the prebuilt models of foodmodel; any other food is made under bigfood.
+		cat.eatfoodtype = (curfood.ItemId >= 10 && curfood.ItemId <= 12) || (curfood.ItemId >= 17 && curfood.ItemId <= 20) ? 0 : 1;
+		cat.putfoodeffect(cat.eatfoodtype == 0 ? 0 : 4);
 		// State 1 in room 1 plays "eatting" and eats from the bowl.
 		cat.CatStateAnima = 1;
 		gameroot.SyncFoodItems();

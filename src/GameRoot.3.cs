@@ -744,6 +744,7 @@ public partial class GameRoot : MonoBehaviour
 					if(LevelUpAnima)
 					{
 						_GameData.GetComponent<AnimationController>().play("Action41");
+						_GameData.GetComponent<ShowEffect>().ShowEffects(0, Res.PropertyInfos[cat_level].ItemId, Res.PropertyInfos[cat_level].RewardCount);
 						_GameData.GetComponent<CatController>().CatStateAnima = 103;
 						LevelUpAnima = false;
 						// These returns skip the countdowns, need decay, back-key handling and

@@ -12,10 +12,9 @@ public class CareTests : GameTest
     const string Bar = "Canvas/toolbar/foods/Viewport/Content";
     static readonly string[] Needs = { "play", "eat", "shit", "bathe", "sleep" };
 
-    /// <summary>A returning player past the guide with the time reward hours away, these cat1_ keys set first.</summary>
+    /// <summary>A returning player past the guide, these cat1_ keys set first.</summary>
     static void Home(params (string key, int value)[] prefs) => Returning(50, _ =>
     {
-        CryptoPrefs.SetInt("cat1_rewards_time", StampOf(DateTime.Now));
         foreach (var (key, value) in prefs) CryptoPrefs.SetInt("cat1_" + key, value);
     });
     static int Need(string need) => Pref("cat1_state_" + need);
@@ -101,6 +100,21 @@ public class CareTests : GameTest
         Assert.Equal(1, Pref("cat1_task_finish1_count"));
         Host.Run(9);
         Assert.Equal(0, Cat.CatStateAnima);
+    }
+
+    [Fact]
+    public void AFoodWithoutAPrebuiltModelIsMadeUnderBigfoodAndEatenFromThere()
+    {
+        Home(("items_21", 1));
+        Click("Canvas/MainUI/eat");
+        Press(Slot(0));
+        var big = Go(World + "eat_room/chufang/bigfood").transform;
+        Assert.True(big.gameObject.activeSelf);
+        Assert.Equal("food_21(Clone)", big.GetChild(0).name);
+        Host.Run(3.5f);
+        Assert.Equal(85, Need("eat"));
+        Host.Run(6);
+        Assert.Equal(0, big.childCount);
     }
 
     [Fact]

@@ -30,7 +30,7 @@ public abstract class GameTest : IDisposable
     /// <summary>A new player: the start screen, the cat choice, then the main scene.</summary>
     protected static void NewCat() { Boot(); Send("Loader", "start_game"); Click("Canvas/Select/Buy"); }
 
-    /// <summary>A returning player at that guide step: the fresh save of the cat choice, then the main scene.</summary>
+    /// <summary>A returning player at that guide step: the fresh save of the cat choice and the gift box taken just now, then the main scene.</summary>
     protected static void Returning(int step = 50, Action<int> before = null)
     {
         CryptoPrefs.SetString("player_cat1", "cat1");
@@ -39,6 +39,7 @@ public abstract class GameTest : IDisposable
         CryptoPrefs.SetInt("cat1_property_level", 1);
         CryptoPrefs.SetInt("cat1_magic_count", 2);
         CryptoPrefs.SetInt("cat1_newplay_step", step);
+        CryptoPrefs.SetInt("cat1_rewards_time", StampOf(DateTime.Now));
         before?.Invoke(step);
         Host.LoadScene("StartLoading");
         Host.Step();

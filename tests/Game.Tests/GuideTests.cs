@@ -74,9 +74,14 @@ public class GuideTests : GameTest
         Assert.False(Active("Canvas/Guides"));
         Assert.All(new[] { "play", "eat", "shit", "bathe", "sleep" }, n => Assert.Equal(50, Pref("cat1_state_" + n)));
         // The guide's exp raised the level: the level-up animation holds the cat until its clip's
-        // end event, then the sign-in panel opens 10 s after the gift.
+        // end event, its popup pays the level's reward on its close button, then the sign-in
+        // panel opens 10 s after the gift.
         Assert.Equal(3, Pref("cat1_property_level"));
         Assert.Equal(103, Cat.CatStateAnima);
+        Assert.True(Active("Canvas/LevelUp/level_bg"));
+        int gold = Pref("cat1_coin_golds");
+        Send("GameData", "CloseEffect");
+        Assert.Equal(gold + 30, Pref("cat1_coin_golds"));
         Send("GameData", "happyplayend");
         Host.Run(9.5f);
         Assert.False(Active("Canvas/SignReward"));

@@ -253,11 +253,26 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void TheFirstPictureFromTheLivingRoomKeepsItsFinishAndPays()
+    {
+        Returning();
+        LayOutBoard();
+        Tap(World + "living_room/keting/GoToJigsaw");
+        FinishPicture();
+        Host.Run(1);
+        Assert.True(Active("Canvas/Jigsaw/Jigsaw/ToNext/Finish"));
+        Send("GameData", "FinishGotReward");
+        Send("GameData", "CloseEffect");
+        Assert.Equal(20, Pref("cat1_coin_golds"));
+    }
+
+    [Fact]
     public void AfterTheThirdPictureOnlyFinishIsOfferedAndItPaysTheMost()
     {
         Returning();
         LayOutBoard();
-        Send("GameData", "ShowJigsaw");
+        Tap(World + "living_room/keting/game_machines");
+        Send("GameData", "ShowJigsaw"); // the little-game panel's jigsaw button
         for (int n = 1; n <= 3; n++)
         {
             FinishPicture();

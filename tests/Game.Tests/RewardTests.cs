@@ -7,8 +7,8 @@ using Xunit;
 public class RewardTests : GameTest
 {
     static void Reload() { Host.LoadScene("StartLoading"); Host.Step(); }
-    /// <summary>Signed in today and the gift box taken just now, so neither comes up by itself.</summary>
-    static void Quiet(int step) { CryptoPrefs.SetInt("cat1_signreward_gottime", StampOf(DateTime.Now)); CryptoPrefs.SetInt("cat1_rewards_time", StampOf(DateTime.Now)); }
+    /// <summary>Signed in today, so the sign-in panel does not come up by itself.</summary>
+    static void Quiet(int step) => CryptoPrefs.SetInt("cat1_signreward_gottime", StampOf(DateTime.Now));
     static void Press(Button button) { button.onClick.Invoke(); Host.Step(); }
     static TaskItem[] Tasks => Root.cur_tasks.Select(t => t.GetComponent<TaskItem>()).ToArray();
     static TaskItem Task(int type) => Tasks.Single(t => t.task_type == type);
@@ -252,6 +252,20 @@ public class RewardTests : GameTest
         Send("GameData", "Show_Magic");
         Assert.False(Active("Canvas/MagicCat"));
         Assert.Empty(Cards);
+    }
+
+    [Fact]
+    public void ALevelGainedShowsItsPopupWhichPaysTheLevelsRewardAsItClosesItself()
+    {
+        Returning(50, _ => CryptoPrefs.SetInt("cat1_property_exp", 90));
+        Send("GameData", "NengLiangPotion");
+        Until(() => Active("Canvas/LevelUp"));
+        Assert.True(Active("Canvas/LevelUp/level_bg"));
+        Assert.Equal("2", Popup.catlevel.text);
+        Assert.Equal("+20", Popup.gold_count.text);
+        Host.Run(4);
+        Assert.False(Active("Canvas/LevelUp"));
+        Assert.Equal(20, Pref("cat1_coin_golds"));
     }
 
     [Fact]

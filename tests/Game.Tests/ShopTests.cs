@@ -10,12 +10,11 @@ public class ShopTests : GameTest
     const string Hint = "Canvas/TextHint/TextHint/";
     const string Dis = "Canvas/Discount/";
 
-    /// <summary>A returning player (guide done) with these coins, the time reward not yet due.</summary>
+    /// <summary>A returning player (guide done) with these coins.</summary>
     static void Player(int gold, int gems, Action<int> before = null) => Returning(50, s =>
     {
         CryptoPrefs.SetInt("cat1_coin_golds", gold);
         CryptoPrefs.SetInt("cat1_coin_money", gems);
-        CryptoPrefs.SetInt("cat1_rewards_time", StampOf(DateTime.Now));
         before?.Invoke(s);
     });
     static void BothDiscountsBought() { CryptoPrefs.SetInt("cat1_discount_onepay", 1); CryptoPrefs.SetInt("cat1_discount_twopay", 1); }
@@ -45,7 +44,7 @@ public class ShopTests : GameTest
     [Fact]
     public void ShopsAreRefusedWhileTheCatIsBusyWithTheTimeRewardBox()
     {
-        Returning();
+        Returning(50, _ => CryptoPrefs.SetInt("cat1_rewards_time", StampOf(DateTime.Now.AddHours(-5))));
         Send("GameData", "CloseSignReward");
         Assert.True(Active("MainGame/AllGameObject/GiftBoxEffect/liwuhe"));
         Send("GameData", "GoToFoodShop");
@@ -256,6 +255,16 @@ public class ShopTests : GameTest
         Assert.False(Active("Canvas/Discount"));
         Send("GameData", "OpenDiscount");
         Assert.False(Active("Canvas/Discount"));
+    }
+
+    [Fact]
+    public void AGemBundleShowsTheGemsLeft()
+    {
+        Player(0, 50);
+        Send("GameData", "OpenDiscount");
+        Click(Dis + "one/OneBtn");
+        Assert.Equal("30", Text("Canvas/MainUI/money/Text"));
+        Assert.Equal("30", Text(Shop + "MoneyTittle/Text"));
     }
 
     [Fact]
