@@ -23,7 +23,7 @@ public class CareTests : GameTest
     static bool Playing(string clip) => Script<AnimationController>("GameData").isplaying(clip);
     static string Skin() => Go(World + "Cat/body").GetComponent<SkinnedMeshRenderer>().material.mainTexture.name;
     static FoodItem Slot(int i) => Go(Bar).transform.GetChild(i).GetComponent<FoodItem>();
-    static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); Host.Step(); }
+    static void Press(Component c) => Click(c.gameObject);
     static GameObject[] Blobs(string holder) => Go(World + "Cat_Bathe/" + holder).transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
     static string[] Wants() => Go(World + "Cat/catwant").transform.Cast<Transform>().Where(t => t.gameObject.activeInHierarchy).Select(t => t.name).ToArray();
 

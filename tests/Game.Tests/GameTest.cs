@@ -52,7 +52,8 @@ public abstract class GameTest : IDisposable
     protected static GameObject Go(string path) => Host.Find(path) ?? throw new Xunit.Sdk.XunitException("no object " + path);
     protected static bool Active(string path) => Go(path).activeInHierarchy;
     protected static void Send(string path, string method, object arg = null) { Go(path).SendMessage(method, arg); Host.Step(); }
-    protected static void Click(string path) { Assert.True(Host.Click(Go(path)), path + " is hidden"); Host.Step(); }
+    protected static void Click(string path) => Click(Go(path));
+    protected static void Click(GameObject button) { Assert.True(Host.Click(button), button.name + " is hidden"); Host.Step(); }
     protected static void Tap(string path) { Host.Tap(Go(path)); Host.Step(); }
     /// <summary>Frames of 0.1 s until the game gets there (at most 100 s).</summary>
     protected static void Until(Func<bool> done, float dt = 0.1f) { for (int i = 0; !done(); i++) { Assert.True(i < 1000, "timed out"); Host.Step(dt); } }

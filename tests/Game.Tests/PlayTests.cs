@@ -20,7 +20,7 @@ public class PlayTests : GameTest
 
     /// <summary>The toy bar slot of toy id: the "toy_item_" clones share a name, so by order.</summary>
     static GameObject Slot(int id) => Go("Canvas/toolbar/plays/Viewport/Content").transform.GetChild(id - 1).gameObject;
-    static void UseToy(int id) { Slot(id).GetComponent<Button>().onClick.Invoke(); Host.Step(); }
+    static void UseToy(int id) => Click(Slot(id));
     static bool Playing(string path, string state) => Go(path).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
     /// <summary>The play need once the count-up of a gain has run.</summary>
     static int PlayAfterCountUp() { Host.Run(4, 0.1f); return Pref("cat1_state_play"); }
