@@ -1289,9 +1289,9 @@ public class CatController : MonoBehaviour
                     else
                     {
                         turncattotoy();
-                        // Each toy gets its own play length: car 10s, box 9s, mouse 4.5s. Toys 5
-                        // and 6 get no timer here.
-                        if (ToyId == 3)
+                        // Each toy gets its own play length: car, teaser and yarn ball 10s, box 9s,
+                        // mouse 4.5s.
+                        if (ToyId == 3 || ToyId == 5 || ToyId == 6)
                         {
                             Invoke("cattotoyend", 10f);
                         }

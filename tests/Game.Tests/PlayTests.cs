@@ -50,6 +50,21 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void TheCatTeaserEndsAfterItsTimeAddsItsMoodAndFreesTheCat()
+    {
+        InPlayRoom("cat1_items_55", "cat1_items_51");
+        UseToy(5);
+        Until(() => Active(World + "PlayCat/teasercat"));
+        Assert.True(Playing(World + "PlayCat/teasercat", "PlayBang"));
+        Host.Run(10, 0.1f);
+        Assert.False(Active(World + "PlayCat/teasercat"));
+        Assert.True(Active(CatPath));
+        Assert.Equal(60 + 25, PlayAfterCountUp()); // the teaser's mood in Config.xml
+        UseToy(2);
+        Until(() => Active(World + "PlayCat/boxcat"));
+    }
+
+    [Fact]
     public void ATiredCatDoesNotGoToThePlayRoom()
     {
         Returning(50, _ => CryptoPrefs.SetInt("cat1_state_sleep", 10));
