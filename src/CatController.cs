@@ -543,9 +543,8 @@ public class CatController : MonoBehaviour
     {
         bigfoods.Clear();
         Transform bigfoodtransform = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood");
-        // Each call creates an empty GameObject in the scene. It is replaced by the loop only when
-        // bigfood has children.
-        GameObject fathergame = new GameObject();
+        // The last child of bigfood; with no children, bigfood itself, which has none to collect.
+        GameObject fathergame = bigfoodtransform.gameObject;
         foreach (Transform childcomponent in bigfoodtransform)
         {
             fathergame = childcomponent.gameObject;

@@ -101,7 +101,7 @@ public class Enemy : MonoBehaviour
             {
                 // Only objects tagged "enemy" take bullet damage; gems and the rocket ignore it.
                 hp--;
-                if (hp <= 0)
+                if (hp == 0)
                 {
                     CreateReward();
                     CreatEffect();

@@ -319,7 +319,7 @@ public partial class GameRoot : MonoBehaviour
 						{
 							CatStates[2].gameObject.SetActive(false);
 						}
-						if(CatStates[3].gameObject.activeSelf == false)
+						if(CatStates[3].gameObject.activeSelf == true)
 						{
 							CatStates[3].gameObject.SetActive(false);
 						}

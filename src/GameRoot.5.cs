@@ -350,14 +350,16 @@ public partial class GameRoot : MonoBehaviour
                 // back through its string form.
                 DateTime t_date = StampToDateTime(CryptoPrefs.GetInt("cat1_task_time",0).ToString());
                 DateTime newdate = new DateTime(now_date.Year, now_date.Month, now_date.Day, 4, 0, 0);
+                // Before 4:00 the last reset was yesterday's.
+                if (now_date < newdate) newdate = newdate.AddDays(-1);
 
-                // Positive when the last draw happened before today's 4:00 reset.
+                // Positive when the last draw happened before the last 4:00 reset.
                 TimeSpan ts_span = newdate - t_date;
 
                 TimeSpan now_ts_span = now_date - newdate;
-                // Tasks are redrawn only if the last draw was before today's 4:00 and the clock is
-                // now past 4:00. Saved yesterday at 23:00 and opened at 05:00 gives a new draw.
-                // Opened at 02:00, the saved tasks are kept.
+                // Tasks are redrawn only if the last draw was before the last 4:00 reset. Saved
+                // yesterday at 23:00 and opened at 05:00 gives a new draw; opened at 02:00, the
+                // saved tasks are kept. Saved two days ago, a 02:00 start draws anew.
                 if(ts_span.TotalSeconds > 0){
                     if(now_ts_span.TotalSeconds > 0)
                     {

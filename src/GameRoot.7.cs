@@ -155,12 +155,12 @@ public partial class GameRoot : MonoBehaviour
 			case 12:
 				FingerGuide.gameObject.SetActive(false);
 				GuidePoint.gameObject.SetActive(false);
-				if (GuideStep == 0)
+				if (GuideStep == 0 && !IsInvoking("GuideIntAdd"))
 				{
 					_GameData.GetComponent<CatController>().CatStateAnima = 100;
 					GoToPlayRoom();
 					// GuideStep moves to 1 a second later by timer, so the next tap reaches the
-					// toy branch instead of repeating this room change.
+					// toy branch; a tap before then does nothing.
 					Invoke("GuideIntAdd", 1);
 					SyncToyCount();
 					_GameData.GetComponent<AudioController>().PlayGameSound(70, 5f, false);

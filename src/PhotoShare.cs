@@ -71,12 +71,12 @@ public class PhotoShare : MonoBehaviour {
 	public void SavePhoto(){
 		try{
 			// The photo id goes up before the write, so each save gets a new name such as
-			// CatPhoto1.jpg, then CatPhoto2.jpg. A failed write still uses up the number.
+			// CatPhoto1.png, then CatPhoto2.png. A failed write still uses up the number.
 			if (PicturePath != String.Empty) {
 				if (!Directory.Exists (PicturePath)) {
 					Directory.CreateDirectory (PicturePath);
 				}
-				string filenamepath = PicturePath + "CatPhoto" + (CryptoPrefs.GetInt ("cat1_photo_id") + 1) + ".jpg";
+				string filenamepath = PicturePath + "CatPhoto" + (CryptoPrefs.GetInt ("cat1_photo_id") + 1) + ".png";
 				CryptoPrefs.SetInt ("cat1_photo_id", CryptoPrefs.GetInt ("cat1_photo_id") + 1);//文件夹内照片数量可用于将来图片的最大长度计数
 				File.WriteAllBytes (filenamepath, Picturebyte);
 				GamePay.GetInstance ().SyncPhoto (filenamepath);

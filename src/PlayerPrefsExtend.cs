@@ -28,7 +28,7 @@ public static class PlayerPrefsExtend
 			{
 				case "String":
 					//use secure string method
-					CryptoPrefs.SetString(fieldSaveName, fields[i].GetValue(o).ToString());
+					CryptoPrefs.SetString(fieldSaveName, Convert.ToString(fields[i].GetValue(o)));
 					break;
 				case "Int32":
 				case "Int64":

@@ -98,7 +98,7 @@ public class ReturnTTScript : MonoBehaviour
 	{
 		_GameData.GetComponent<AudioController>().PlayGameSound(70, 5.0f, false);
 
-		if(UIRoot.Find ("Jigsaw").gameObject.activeSelf == true)
+		if(UIRoot.Find ("Jigsaw").gameObject.activeSelf == true || UIRoot.Find ("LittleGame").gameObject.activeSelf == true)
 		{
 			GamePay.GetInstance().HideNativeAD();
 			UIRoot.Find ("ReturnTT").gameObject.SetActive(false);

@@ -47,6 +47,8 @@ public class ShowEffect : MonoBehaviour
 	/// </summary>
 	public void ShowEffects(int type, int itemid, int count, int moodcount = 0)
 	{
+		// A level-up popup still waiting for its timed close is closed now, so its reward is paid.
+		if (IsInvoking("CloseEffect")) { CancelInvoke("CloseEffect"); CloseEffect(); }
 		EffectsGameObject.SetActive (true);
         //弹出升级界面
         if (this.GetComponent<GameRoot>().IsBannerAD)

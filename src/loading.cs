@@ -235,9 +235,7 @@ public class loading : MonoBehaviour {
 
     public void ShowMusic()
     {
-        // The saved value is forced to 0 first, so the check below always takes the music-on
-        // branch on start.
-        CryptoPrefs.SetInt("cat1_setting_music", 0);
+        // The saved choice is shown: 1 is music off.
         if (CryptoPrefs.GetInt("cat1_setting_music", 0) == 1)
         {
             gameObject.GetComponent<AudioSource>().enabled = false;
@@ -287,9 +285,12 @@ public class loading : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             UI_root.gameObject.GetComponent<LoadAudioController>().PlaySound(1);
-            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            currentActivity.Call("OnQuitLoad");
+            if (Application.platform == RuntimePlatform.Android)
+            {
+                AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+                currentActivity.Call("OnQuitLoad");
+            }
         }
     }
 

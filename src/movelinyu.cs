@@ -36,7 +36,7 @@ public class movelinyu : MonoBehaviour {
         _MainGame.Find("AllGameObject/Cat_Bathe").GetComponent<Collider>().enabled = false;
 
         _vec3TargetScreenSpace = Camera.main.WorldToScreenPoint(_trans.position);
-        _vec3MouseScreenSpace = new Vector3(Input.mousePosition.x, _trans.position.y, _vec3TargetScreenSpace.z);
+        _vec3MouseScreenSpace = new Vector3(Input.mousePosition.x, _vec3TargetScreenSpace.y, _vec3TargetScreenSpace.z);
         _vec3Offset = _trans.position - Camera.main.ScreenToWorldPoint(_vec3MouseScreenSpace);
 
         while (Input.GetMouseButton(0))

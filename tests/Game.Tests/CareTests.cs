@@ -210,7 +210,9 @@ public class CareTests : GameTest
         Assert.Equal(30, Root.PaoPaoCount);
         Assert.Equal(80, Need("bathe"));
         Assert.Equal("Cat00", Skin());
+        var height = Go(Wc + "huasa").transform.position.y;
         Hold(Wc + "huasa");
+        Assert.Equal(height, Go(Wc + "huasa").transform.position.y, 3);
         foreach (var blob in Blobs("PaoPao1")) Touch(Go(Wc + "huasa/huasa"), blob);
         Host.Release();
         Assert.Equal(0, Root.PaoPaoCount);

@@ -124,10 +124,10 @@ public class ClothesPhotoTests : GameTest
         Assert.Equal((1920, 1080), (shot.width, shot.height));
         Send("GameData", "SavePhoto");
         Send("GameData", "SavePhoto");
-        Assert.Equal(shot.EncodeToPNG(), File.ReadAllBytes(folder + "CatPhoto2.jpg"));
-        Assert.True(File.Exists(folder + "CatPhoto1.jpg"));
+        Assert.Equal(shot.EncodeToPNG(), File.ReadAllBytes(folder + "CatPhoto2.png"));
+        Assert.True(File.Exists(folder + "CatPhoto1.png"));
         Assert.Equal(2, Pref("cat1_photo_id"));
-        Assert.Contains("flushCameraEnviroment(" + folder + "CatPhoto2.jpg)", Host.AndroidCalls);
+        Assert.Contains("flushCameraEnviroment(" + folder + "CatPhoto2.png)", Host.AndroidCalls);
         Send("GameData", "SyncPhotoCallback");
         Assert.True(Active("Canvas/TextHint"));
         Assert.Equal("你创建的照片已被保存到相册！", Text("Canvas/TextHint/TextHint/Text"));
@@ -148,7 +148,7 @@ public class ClothesPhotoTests : GameTest
         Send("GameData", "SavePhoto");
         Assert.Equal(0, Pref("cat1_photo_id"));
         Assert.Equal(0, Count("flushCameraEnviroment"));
-        Assert.Empty(Directory.GetFiles(Application.persistentDataPath, "*.jpg", SearchOption.AllDirectories));
+        Assert.Empty(Directory.GetFiles(Application.persistentDataPath, "*.png", SearchOption.AllDirectories));
     }
 
     [Fact]
@@ -200,6 +200,11 @@ public class ClothesPhotoTests : GameTest
     {
         Returning();
         Tap("MainGame/AllGameObject/living_room/keting/game_machines");
+        Assert.True(Active("Canvas/LittleGame"));
+        // The Android side's exit dialog over it: No closes the dialog and the little game stays.
+        Send("GameData", "Zeus_Quit");
+        Send("Canvas/ReturnTT/ReturnTT", "CloseLittleGameReturnNO");
+        Assert.False(Active("Canvas/ReturnTT"));
         Assert.True(Active("Canvas/LittleGame"));
         Key(KeyCode.Escape);
         Assert.False(Active("Canvas/LittleGame"));

@@ -23,7 +23,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Assert.Empty(Host.Errors);
-        Directory.Delete(dir, true);
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
     }
 
     protected static void Boot() { Host.LoadScene(Scenes.Boot); Host.Step(); }

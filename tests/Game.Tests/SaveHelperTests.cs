@@ -35,6 +35,8 @@ public class SaveHelperTests : GameTest
         Assert.Equal(("fast", 2.5f), (back.label, back.speed));
         Assert.Null(back.ids);
         Assert.False(CryptoPrefs.HasKey("tuning.ids"));
+        PlayerPrefsExtend.Save("unset", new Tuning { speed = 1.5f });
+        Assert.Equal(("", 1.5f), (PlayerPrefsExtend.GetValue<Tuning>("unset").label, CryptoPrefs.GetFloat("unset.speed", 0)));
         var none = PlayerPrefsExtend.GetValue<Base>("nobody");
         Assert.Equal(("", 0), (none.name, none.eat_value));
     }
