@@ -85,11 +85,11 @@ public class AnimationController : MonoBehaviour
                 play("idle0");
                 _MainGame.transform.Find("AllGameObject/Cat/catwant").gameObject.SetActive(false);
                 break;
-            case 1:
+            case (int)wantType.wanttowc:
                 play("wantwc");
                 CatWantBox((int)wantType.wanttowc);
                 break;
-            case 2:
+            case (int)wantType.wantbatch:
                 play("wantbatch");
                 _MainGame.Find("AllGameObject/Cat/cangying").gameObject.SetActive(true);
                 // Restarts "fly" from time 0 and updates once, so it shows at once instead of
@@ -98,15 +98,15 @@ public class AnimationController : MonoBehaviour
                 _MainGame.Find("AllGameObject/Cat/cangying").GetComponent<Animator>().Update(0);
                 CatWantBox((int)wantType.wantbatch);
                 break;
-            case 3:
+            case (int)wantType.wanteat:
                 play("wanteat");
                 CatWantBox((int)wantType.wanteat);
                 break;
-            case 4:
+            case (int)wantType.wantsleep:
                 play("wantsleep");
                 CatWantBox((int)wantType.wantsleep);
                 break;
-            case 5:
+            case (int)wantType.wantplay:
                 play("wantplay");
                 CatWantBox((int)wantType.wantplay);
                 // In room 4 the want bubble is hidden for the play state, even though CatWantBox

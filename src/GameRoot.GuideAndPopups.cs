@@ -311,13 +311,13 @@ public partial class GameRoot : MonoBehaviour
 		// playvideoid is stored first so PlayVideoBoxBtn knows who opened it.
 		if (!FristShowPlayVideo)
 		{
-			GameObject CopyGameObject = Instantiate(Resources.Load("CanvasLoad/PlayVideoBox")) as GameObject;
-			CopyGameObject.transform.SetParent(UIRoot.Find("PlayVideoBox").transform);
-			CopyGameObject.name = "PlayVideoBox";
-			CopyGameObject.transform.localScale = new Vector3(1, 1, 1);
-			CopyGameObject.transform.localPosition = new Vector3(0, 0, 0);
-			CopyGameObject.transform.localRotation = new Quaternion(0, 0, 0, 0);
-			CopyGameObject.GetComponent<PlayVideoBoxScript>().ShowBox(IsChinese);
+			GameObject videoBox = Instantiate(Resources.Load("CanvasLoad/PlayVideoBox")) as GameObject;
+			videoBox.transform.SetParent(UIRoot.Find("PlayVideoBox").transform);
+			videoBox.name = "PlayVideoBox";
+			videoBox.transform.localScale = new Vector3(1, 1, 1);
+			videoBox.transform.localPosition = new Vector3(0, 0, 0);
+			videoBox.transform.localRotation = new Quaternion(0, 0, 0, 0);
+			videoBox.GetComponent<PlayVideoBoxScript>().ShowBox(IsChinese);
 			FristShowPlayVideo = true;
 		}
 		UIRoot.Find("PlayVideoBox").gameObject.SetActive(true);
@@ -544,12 +544,12 @@ public partial class GameRoot : MonoBehaviour
 					// per-minute decay rate of the current state; e.g. 90.4 minutes away with an
 					// Eat rate of 0.5 lowers Cat_Eat_Value by Convert.ToInt32(0.5 * 90) = 45.
 					var distance_time = System.DateTime.Now - onPauseTime;
-					int StateTotal = Convert.ToInt32(distance_time.TotalMinutes);
-					Cat_Play_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Play * StateTotal);
-					Cat_Eat_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Eat * StateTotal);
-					Cat_Bathe_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Bathe * StateTotal);
-					Cat_Shit_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Shit * StateTotal);
-					Cat_Sleep_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Sleep * StateTotal);
+					int awayMinutes = Convert.ToInt32(distance_time.TotalMinutes);
+					Cat_Play_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Play * awayMinutes);
+					Cat_Eat_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Eat * awayMinutes);
+					Cat_Bathe_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Bathe * awayMinutes);
+					Cat_Shit_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Shit * awayMinutes);
+					Cat_Sleep_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Sleep * awayMinutes);
 				}
 			}
 		}
@@ -582,7 +582,7 @@ public partial class GameRoot : MonoBehaviour
 			_GameData.GetComponent<CatController>().bengcat = model;
 		}
 		MainCamera.transform.localPosition = new Vector3(0, 4f, -23.6f);
-		MainCamera.transform.localEulerAngles = new Vector3((float)6.6, (float)0.33, 0f);
+		MainCamera.transform.localEulerAngles = new Vector3(6.6f, 0.33f, 0f);
 		MainCamera.fieldOfView = 27f;
 		UIRoot.Find("MainUI").gameObject.SetActive(false);
 		UIRoot.Find("toolbar").gameObject.SetActive(false);
@@ -627,7 +627,7 @@ public partial class GameRoot : MonoBehaviour
 	{
 		_GameData.GetComponent<AudioController>().PlayGameSound(11, 5f, false);
 		MainCamera.transform.localPosition = new Vector3(0, 3.3f, -29f);
-		MainCamera.transform.localEulerAngles = new Vector3((float)6.6, (float)0.33, 0f);
+		MainCamera.transform.localEulerAngles = new Vector3(6.6f, 0.33f, 0f);
 		MainCamera.fieldOfView = 27f;
 		UIRoot.Find("MainUI").gameObject.SetActive(false);
 		UIRoot.Find("toolbar").gameObject.SetActive(true);
@@ -648,7 +648,7 @@ public partial class GameRoot : MonoBehaviour
 	public void GoToSwing()
 	{
 		MainCamera.transform.localPosition = new Vector3(0f, 4f, -22.5f);
-		MainCamera.transform.localEulerAngles = new Vector3((float)6.6, (float)0.33, 0f);
+		MainCamera.transform.localEulerAngles = new Vector3(6.6f, 0.33f, 0f);
 		MainCamera.fieldOfView = 27f;
 		UIRoot.Find("toolbar").gameObject.SetActive(false);
 		MainGame.Find("AllGameObject/PlayCat/Cat_Swing").gameObject.SetActive(true);
@@ -671,7 +671,7 @@ public partial class GameRoot : MonoBehaviour
 	public void SwingReturn()
 	{
 		MainCamera.transform.localPosition = new Vector3(0, 3.3f, -29f);
-		MainCamera.transform.localEulerAngles = new Vector3((float)6.6, (float)0.33, 0f);
+		MainCamera.transform.localEulerAngles = new Vector3(6.6f, 0.33f, 0f);
 		MainCamera.fieldOfView = 27f;
 		UIRoot.Find("toolbar").gameObject.SetActive(true);
 		_GameData.GetComponent<CatController>().box.gameObject.SetActive(true);
@@ -683,7 +683,7 @@ public partial class GameRoot : MonoBehaviour
 	public void GoToSlider()
 	{
 		MainCamera.transform.localPosition = new Vector3(0f, 4f, -22.5f);
-		MainCamera.transform.localEulerAngles = new Vector3((float)6.6, (float)0.33, 0f);
+		MainCamera.transform.localEulerAngles = new Vector3(6.6f, 0.33f, 0f);
 		MainCamera.fieldOfView = 27f;
 		UIRoot.Find("toolbar").gameObject.SetActive(false);
 		MainGame.Find("AllGameObject/PlayCat/Cat_Slider").gameObject.SetActive(true);
@@ -698,7 +698,7 @@ public partial class GameRoot : MonoBehaviour
 	public void SliderReturn()
 	{
 		MainCamera.transform.localPosition = new Vector3(0, 3.3f, -29f);
-		MainCamera.transform.localEulerAngles = new Vector3((float)6.6, (float)0.33, 0f);
+		MainCamera.transform.localEulerAngles = new Vector3(6.6f, 0.33f, 0f);
 		MainCamera.fieldOfView = 27f;
 		UIRoot.Find("toolbar").gameObject.SetActive(true);
 		_GameData.GetComponent<CatController>().box.gameObject.SetActive(true);

@@ -95,13 +95,13 @@ public partial class GameRoot : MonoBehaviour {
 		}
 
 		//再加一个添加按钮
-		GameObject prefab1 = Instantiate (Resources.Load ("food_item_")) as GameObject;
+		GameObject add_button = Instantiate (Resources.Load ("food_item_")) as GameObject;
 		// The add button is created last so it is always the final child after the food slots.
-		prefab1.transform.SetParent (ToolBars[1].transform.Find("Viewport/Content"));
-		prefab1.transform.localScale = new Vector3 (1, 1, 1);
-		prefab1.transform.localPosition = new Vector3 (-265, -166, 0);
-		prefab1.transform.localEulerAngles = new Vector3 (0, 0, 0);
-		prefab1.GetComponent<FoodItem>().ShowAdd();
+		add_button.transform.SetParent (ToolBars[1].transform.Find("Viewport/Content"));
+		add_button.transform.localScale = new Vector3 (1, 1, 1);
+		add_button.transform.localPosition = new Vector3 (-265, -166, 0);
+		add_button.transform.localEulerAngles = new Vector3 (0, 0, 0);
+		add_button.GetComponent<FoodItem>().ShowAdd();
 	}
 
 	//暂时不用
@@ -144,12 +144,12 @@ public partial class GameRoot : MonoBehaviour {
 				prefab.GetComponent<FoodItem>().ShowFood(item_foods[i]);
 			}
 			//再加一个添加按钮
-			GameObject prefab12 = Instantiate (Resources.Load ("food_item_")) as GameObject;
-			prefab12.transform.SetParent (ToolBars[1].transform.Find("Viewport/Content"));
-			prefab12.transform.localScale = new Vector3 (1, 1, 1);
-			prefab12.transform.localPosition = new Vector3 (-265, -166, 0);
-			prefab12.transform.localEulerAngles = new Vector3 (0, 0, 0);
-			prefab12.GetComponent<FoodItem>().ShowAdd();
+			GameObject add_button = Instantiate (Resources.Load ("food_item_")) as GameObject;
+			add_button.transform.SetParent (ToolBars[1].transform.Find("Viewport/Content"));
+			add_button.transform.localScale = new Vector3 (1, 1, 1);
+			add_button.transform.localPosition = new Vector3 (-265, -166, 0);
+			add_button.transform.localEulerAngles = new Vector3 (0, 0, 0);
+			add_button.GetComponent<FoodItem>().ShowAdd();
 
 
 
@@ -428,8 +428,7 @@ public partial class GameRoot : MonoBehaviour {
 			DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime (new DateTime (1970, 1, 1));
 			TimeSpan toNow = time - dateTimeStart;
 			// The cast to int drops fractional seconds, so stored stamps are whole seconds.
-			int timeStamp=(int)toNow.TotalSeconds;
-			return timeStamp;
+			return (int)toNow.TotalSeconds;
 		} catch (Exception e) {
 			throw;
 		}
@@ -474,16 +473,16 @@ public partial class GameRoot : MonoBehaviour {
 				if(tdiff>=86400){
 					//开始设置，当前系统时间
 					DateTime curTime=DateTime.Now;
-					DateTime se=new DateTime(curTime.Year,curTime.Month,curTime.Day,0,0,0);
-					CryptoPrefs.SetInt("cat1_magic_time",DateTimeToStamp(se));
+					DateTime midnight=new DateTime(curTime.Year,curTime.Month,curTime.Day,0,0,0);
+					CryptoPrefs.SetInt("cat1_magic_time",DateTimeToStamp(midnight));
 					//免费次数设置
 					CryptoPrefs.SetInt("cat1_magic_count",2);
 				}
 
 			}else{
 				DateTime curTime=DateTime.Now;
-				DateTime se=new DateTime(curTime.Year,curTime.Month,curTime.Day,0,0,0);
-				CryptoPrefs.SetInt("cat1_magic_time",DateTimeToStamp(se));
+				DateTime midnight=new DateTime(curTime.Year,curTime.Month,curTime.Day,0,0,0);
+				CryptoPrefs.SetInt("cat1_magic_time",DateTimeToStamp(midnight));
 				CryptoPrefs.SetInt("cat1_magic_count",2);
 			}
 		} catch(Exception e) {

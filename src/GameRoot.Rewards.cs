@@ -281,12 +281,12 @@ public partial class GameRoot : MonoBehaviour
             if (CryptoPrefs.HasKey("cat1_fish_time"))
             {
                 DateTime time = DateTime.Now;//获得当前的时间
-                TimeSpan ts1 = time - StampToDateTime(CryptoPrefs.GetInt("cat1_fish_time", 0).ToString());
+                TimeSpan elapsed = time - StampToDateTime(CryptoPrefs.GetInt("cat1_fish_time", 0).ToString());
 
                 // Fish, pillow and bath share RewardInfos[69] but each keeps its own timestamp
                 // key, so their cooldowns run independently. Seconds > CD * 60 means the CD is in
                 // minutes.
-                if (ts1.TotalSeconds > Res.RewardInfos[69].CD * 60)
+                if (elapsed.TotalSeconds > Res.RewardInfos[69].CD * 60)
                 {
                     // The int Range excludes its upper bound, so +1 makes MaxReward itself
                     // reachable, as at the other reward sites.
@@ -299,10 +299,10 @@ public partial class GameRoot : MonoBehaviour
                         // Spreads the landing points. With ran in [0, 0.7) the x lands between
                         // 0.63 and 1.33.
                         float ran = UnityEngine.Random.Range(0f, 0.7f);
-                        GameObject gameobject = Instantiate(Resources.Load("jinbi")) as GameObject;
-                        gameobject.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                        gameobject.name = "jinbi";
-                        gameobject.GetComponent<gotgold>().ShowGold(new Vector3(1.33f, 1.3f, 1f), new Vector3(1.33f - ran, 0.2f, 1 + ran));
+                        GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                        coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                        coin.name = "jinbi";
+                        coin.GetComponent<gotgold>().ShowGold(new Vector3(1.33f, 1.3f, 1f), new Vector3(1.33f - ran, 0.2f, 1 + ran));
                         _GameData.GetComponent<AudioController>().PlayGameSound(12, 5.0f, false);
                     }
 
@@ -317,10 +317,10 @@ public partial class GameRoot : MonoBehaviour
                 for (int i = 0; i < GoldNumber; i++)
                 {
                     float ran = UnityEngine.Random.Range(0f, 0.7f);
-                    GameObject gameobject = Instantiate(Resources.Load("jinbi")) as GameObject;
-                    gameobject.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                    gameobject.name = "jinbi";
-                    gameobject.GetComponent<gotgold>().ShowGold(new Vector3(1.33f, 1.3f, 1f), new Vector3(1.33f - ran, 0.2f, 1 + ran));
+                    GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                    coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                    coin.name = "jinbi";
+                    coin.GetComponent<gotgold>().ShowGold(new Vector3(1.33f, 1.3f, 1f), new Vector3(1.33f - ran, 0.2f, 1 + ran));
                     _GameData.GetComponent<AudioController>().PlayGameSound(12, 5.0f, false);
                 }
 
@@ -342,9 +342,9 @@ public partial class GameRoot : MonoBehaviour
             if (CryptoPrefs.HasKey("cat1_flower_time"))
             {
                 DateTime time = DateTime.Now;//获得当前的时间
-                TimeSpan ts1 = time - StampToDateTime(CryptoPrefs.GetInt("cat1_flower_time", 0).ToString());
+                TimeSpan elapsed = time - StampToDateTime(CryptoPrefs.GetInt("cat1_flower_time", 0).ToString());
 
-                if (ts1.TotalSeconds > Res.RewardInfos[69].CD * 60)
+                if (elapsed.TotalSeconds > Res.RewardInfos[69].CD * 60)
                 {
                     GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                     CryptoPrefs.SetInt("cat1_flower_time", (DateTimeToStamp(DateTime.Now)));
@@ -354,11 +354,11 @@ public partial class GameRoot : MonoBehaviour
                     for (int i = 0; i < GoldNumber; i++)
                     {
                         float ran = UnityEngine.Random.Range(0f, 0.7f);
-                        GameObject gameobject = Instantiate(Resources.Load("jinbi")) as GameObject;
-                        gameobject.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                        gameobject.name = "jinbi";
-                        gameobject.transform.position = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
-                        gameobject.GetComponent<gotgold>().ShowGold(new Vector3(0.57f, 0.85f, 0), new Vector3(1.33f - ran, 0.35f, ran));
+                        GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                        coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                        coin.name = "jinbi";
+                        coin.transform.position = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
+                        coin.GetComponent<gotgold>().ShowGold(new Vector3(0.57f, 0.85f, 0), new Vector3(1.33f - ran, 0.35f, ran));
                         _GameData.GetComponent<AudioController>().PlayGameSound(12, 5.0f, false);
                     }
                 }
@@ -372,11 +372,11 @@ public partial class GameRoot : MonoBehaviour
                 for (int i = 0; i < GoldNumber; i++)
                 {
                     float ran = UnityEngine.Random.Range(0f, 0.7f);
-                    GameObject gameobject = Instantiate(Resources.Load("jinbi")) as GameObject;
-                    gameobject.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                    gameobject.name = "jinbi";
-                    gameobject.transform.position = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
-                    gameobject.GetComponent<gotgold>().ShowGold(new Vector3(MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position.x
+                    GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                    coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                    coin.name = "jinbi";
+                    coin.transform.position = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
+                    coin.GetComponent<gotgold>().ShowGold(new Vector3(MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position.x
                         , 0.85f, 0), new Vector3(MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position.x + ran, 0.35f, ran));
                     _GameData.GetComponent<AudioController>().PlayGameSound(12, 5.0f, false);
                 }
@@ -400,11 +400,11 @@ public partial class GameRoot : MonoBehaviour
         if (CryptoPrefs.HasKey("cat1_sofa_time"))
         {
             DateTime time = DateTime.Now;//获得当前的时间
-            TimeSpan ts1 = time - StampToDateTime(CryptoPrefs.GetInt("cat1_sofa_time", 0).ToString());
+            TimeSpan elapsed = time - StampToDateTime(CryptoPrefs.GetInt("cat1_sofa_time", 0).ToString());
 
             // Minutes compared with CD * 60, so for this object the CD counts hours. With CD = 2
             // the sofa pays again after 120 minutes.
-            if (ts1.TotalMinutes > Res.RewardInfos[49].CD * 60)
+            if (elapsed.TotalMinutes > Res.RewardInfos[49].CD * 60)
             {
                 GotProps(Res.RewardInfos[49].Itemid, UnityEngine.Random.Range(Res.RewardInfos[49].MiniReward, Res.RewardInfos[49].MaxReward + 1));
                 CryptoPrefs.SetInt("cat1_sofa_time", (DateTimeToStamp(DateTime.Now)));
@@ -428,9 +428,9 @@ public partial class GameRoot : MonoBehaviour
             if (CryptoPrefs.HasKey("cat1_bathe_time"))
             {
                 DateTime time = DateTime.Now;//获得当前的时间
-                TimeSpan ts1 = time - StampToDateTime(CryptoPrefs.GetInt("cat1_bathe_time", 0).ToString());
+                TimeSpan elapsed = time - StampToDateTime(CryptoPrefs.GetInt("cat1_bathe_time", 0).ToString());
 
-                if (ts1.TotalSeconds > Res.RewardInfos[69].CD * 60)
+                if (elapsed.TotalSeconds > Res.RewardInfos[69].CD * 60)
                 {
                     GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward + 1));
                     CryptoPrefs.SetInt("cat1_bathe_time", (DateTimeToStamp(DateTime.Now)));
@@ -479,10 +479,10 @@ public partial class GameRoot : MonoBehaviour
             if (CryptoPrefs.HasKey("cat1_icebox_time"))
             {
                 DateTime time = DateTime.Now;//获得当前的时间
-                TimeSpan ts1 = time - StampToDateTime(CryptoPrefs.GetInt("cat1_icebox_time", 0).ToString());
+                TimeSpan elapsed = time - StampToDateTime(CryptoPrefs.GetInt("cat1_icebox_time", 0).ToString());
 
                 // Minutes compared with CD directly, so the CD counts minutes here.
-                if (ts1.TotalMinutes > Res.RewardInfos[66].CD)
+                if (elapsed.TotalMinutes > Res.RewardInfos[66].CD)
                 {
                     int number = UnityEngine.Random.Range(Res.RewardInfos[66].MiniReward, Res.RewardInfos[66].MaxReward + 1);
                     // Nothing is granted yet. The item goes into Got_Prop_Buffer as "itemId&count"

@@ -412,18 +412,18 @@ public partial class GameRoot : MonoBehaviour
                 // Elapsed offline minutes since the saved stamp; the stamp is stored as an int and
                 // converted back through its string form. If the clock moved backwards the span is
                 // negative and the needs below go up instead of down.
-                System.TimeSpan xx = System.DateTime.Now - StampToDateTime(CryptoPrefs.GetInt("cat1_offline_time", 0).ToString());
+                System.TimeSpan offline_span = System.DateTime.Now - StampToDateTime(CryptoPrefs.GetInt("cat1_offline_time", 0).ToString());
                 // Convert.ToInt32 rounds to the nearest whole minute, so absences under half a
                 // minute drain nothing.
-                int aa = System.Convert.ToInt32(xx.TotalMinutes);
+                int offline_minutes = System.Convert.ToInt32(offline_span.TotalMinutes);
                 // Offline drain always uses the rate row at index 4 of Res.StateInfos, whatever
                 // cur_state was. Example: a Play rate of 0.1 over 120 minutes takes 12 off Play.
                 // Each setter below clamps the result at 0.
-                Cat_Play_Value -= System.Convert.ToInt32(Res.StateInfos[4].Play * aa);
-                Cat_Eat_Value -= System.Convert.ToInt32(Res.StateInfos[4].Eat * aa);
-                Cat_Bathe_Value -= System.Convert.ToInt32(Res.StateInfos[4].Bathe * aa);
-                Cat_Shit_Value -= System.Convert.ToInt32(Res.StateInfos[4].Shit * aa);
-                Cat_Sleep_Value -= System.Convert.ToInt32(Res.StateInfos[4].Sleep * aa);
+                Cat_Play_Value -= System.Convert.ToInt32(Res.StateInfos[4].Play * offline_minutes);
+                Cat_Eat_Value -= System.Convert.ToInt32(Res.StateInfos[4].Eat * offline_minutes);
+                Cat_Bathe_Value -= System.Convert.ToInt32(Res.StateInfos[4].Bathe * offline_minutes);
+                Cat_Shit_Value -= System.Convert.ToInt32(Res.StateInfos[4].Shit * offline_minutes);
+                Cat_Sleep_Value -= System.Convert.ToInt32(Res.StateInfos[4].Sleep * offline_minutes);
 
                 // The stamp is refreshed only after draining, so the same absence is never charged
                 // twice.
@@ -465,7 +465,6 @@ public partial class GameRoot : MonoBehaviour
             return cat_exp;
         }
         set {
-            int old_value = cat_exp;
             cat_exp = value;
             // Only one level can be gained per assignment; a gain larger than two thresholds
             // leaves cat_exp above the new level's Exp until the next assignment. Example:
@@ -500,7 +499,7 @@ public partial class GameRoot : MonoBehaviour
             // can raise the need and earn experience.
             if (value > 0)
             {
-                int old_value = cat_play_value;
+                int previous_value = cat_play_value;
                 if (value > 100)
                 {
                     cat_play_value = 100;
@@ -512,9 +511,9 @@ public partial class GameRoot : MonoBehaviour
 
                 // Experience is the amount actually gained after clamping to 100. Example: 95 set
                 // to 120 stores 100 and grants 5 experience.
-                if (cat_play_value > old_value)
+                if (cat_play_value > previous_value)
                 {
-                    Cat_Exp_Value += cat_play_value - old_value;
+                    Cat_Exp_Value += cat_play_value - previous_value;
                     show_play_text = true;
                     Invoke("WaitClosePlay", 4.0f);
                     isadd = true;
@@ -538,7 +537,7 @@ public partial class GameRoot : MonoBehaviour
             bool isadd = false;
             if (value > 0)
             {
-                int old_value = cat_eat_value;
+                int previous_value = cat_eat_value;
                 if (value > 100)
                 {
                     cat_eat_value = 100;
@@ -548,9 +547,9 @@ public partial class GameRoot : MonoBehaviour
                     cat_eat_value = value;
                 }
 
-                if (cat_eat_value > old_value)
+                if (cat_eat_value > previous_value)
                 {
-                    Cat_Exp_Value += cat_eat_value - old_value;
+                    Cat_Exp_Value += cat_eat_value - previous_value;
 
                     for (int i = 0; i < cur_tasks.Count; i++)
                     {
@@ -578,7 +577,7 @@ public partial class GameRoot : MonoBehaviour
         }
         set {
             bool isadd = false;
-            int old_value = cat_sleep_value;
+            int previous_value = cat_sleep_value;
             if (value > 0)
             {
                 if (value > 100)
@@ -597,9 +596,9 @@ public partial class GameRoot : MonoBehaviour
                     _GameData.GetComponent<CatController>().CatSleepEndTo();
                 }
 
-                if (cat_sleep_value > old_value)
+                if (cat_sleep_value > previous_value)
                 {
-                    Cat_Exp_Value += cat_sleep_value - old_value;
+                    Cat_Exp_Value += cat_sleep_value - previous_value;
                     show_sleep_text = true;
                     Invoke("WaitCloseSleep", 4.0f);
                     isadd = true;
@@ -642,7 +641,7 @@ public partial class GameRoot : MonoBehaviour
             bool isadd = false;
             if (value > 0)
             {
-                int old_value = cat_bathe_value;
+                int previous_value = cat_bathe_value;
                 if (value > 100)
                 {
                     cat_bathe_value = 100;
@@ -652,9 +651,9 @@ public partial class GameRoot : MonoBehaviour
                     cat_bathe_value = value;
                 }
 
-                if (cat_bathe_value > old_value)
+                if (cat_bathe_value > previous_value)
                 {
-                    Cat_Exp_Value += cat_bathe_value - old_value;
+                    Cat_Exp_Value += cat_bathe_value - previous_value;
                     show_bathe_text = true;
                     // WaitCloseState clears every need's popup flag, not just the bathe one.
                     Invoke("WaitCloseState", 4.0f);
@@ -709,7 +708,7 @@ public partial class GameRoot : MonoBehaviour
             bool isadd = false;
             if (value > 0)
             {
-                int old_value = cat_shit_value;
+                int previous_value = cat_shit_value;
                 if (value > 100)
                 {
                     cat_shit_value = 100;
@@ -719,9 +718,9 @@ public partial class GameRoot : MonoBehaviour
                     cat_shit_value = value;
                 }
 
-                if (cat_shit_value > old_value)
+                if (cat_shit_value > previous_value)
                 {
-                    Cat_Exp_Value += cat_shit_value - old_value;
+                    Cat_Exp_Value += cat_shit_value - previous_value;
                     show_shit_text = true;
                     Invoke("WaitCloseShit", 4.0f);
                     isadd = true;

@@ -237,12 +237,11 @@ public partial class GameRoot : MonoBehaviour
             {
                 // The finish key uses the 1-based task_type, while the slot index pushed below is
                 // task_type - 1, the 0-based form used by the "cat1_task_id" keys.
-                int fff2 = CryptoPrefs.GetInt("cat1_task_finish" + cur_tasks[i].GetComponent<TaskItem>().task_type + "_count", 0);
                 if (CryptoPrefs.GetInt("cat1_task_finish" + cur_tasks[i].GetComponent<TaskItem>().task_type + "_count", 0) == 1)
                 {
-                    int kk = cur_tasks[i].GetComponent<TaskItem>().task_type;
-                    kk--;
-                    index_list.Add(kk);
+                    int slot = cur_tasks[i].GetComponent<TaskItem>().task_type;
+                    slot--;
+                    index_list.Add(slot);
                 }
             }
 
@@ -250,9 +249,9 @@ public partial class GameRoot : MonoBehaviour
             {
                 if (CryptoPrefs.GetInt("cat1_task_finish" + cur_tasks[i].GetComponent<TaskItem>().task_type + "_count", 0) == 0)
                 {
-                    int kk = cur_tasks[i].GetComponent<TaskItem>().task_type;
-                    kk--;
-                    index_list.Add(kk);
+                    int slot = cur_tasks[i].GetComponent<TaskItem>().task_type;
+                    slot--;
+                    index_list.Add(slot);
                 }
             }
 
@@ -260,9 +259,9 @@ public partial class GameRoot : MonoBehaviour
             {
                 if (CryptoPrefs.GetInt("cat1_task_finish" + cur_tasks[i].GetComponent<TaskItem>().task_type + "_count", 0) == 2)
                 {
-                    int kk = cur_tasks[i].GetComponent<TaskItem>().task_type;
-                    kk--;
-                    index_list.Add(kk);
+                    int slot = cur_tasks[i].GetComponent<TaskItem>().task_type;
+                    slot--;
+                    index_list.Add(slot);
                 }
             }
             for (int i = 0; i < cur_tasks.Count; i++)
@@ -287,13 +286,13 @@ public partial class GameRoot : MonoBehaviour
         {
             task_teams.Add(Res.TaskInfos[CryptoPrefs.GetInt("cat1_task_id" + i, 0)]);
 
-            GameObject re_item = Instantiate(Resources.Load("task_item_")) as GameObject;
-            re_item.transform.SetParent(UI_Interface[5].transform.Find("Scroll View/Viewport/Content"));
-            re_item.transform.localScale = new Vector3(1, 1, 1);
-            re_item.transform.localPosition = new Vector3(500, -75, 0);
-            re_item.transform.localEulerAngles = new Vector3(0, 0, 0);
-            re_item.GetComponent<TaskItem>().ShowTasks(Res.TaskInfos[CryptoPrefs.GetInt("cat1_task_id" + i, 0)],i);
-            cur_tasks.Add(re_item);
+            GameObject tt_item = Instantiate(Resources.Load("task_item_")) as GameObject;
+            tt_item.transform.SetParent(UI_Interface[5].transform.Find("Scroll View/Viewport/Content"));
+            tt_item.transform.localScale = new Vector3(1, 1, 1);
+            tt_item.transform.localPosition = new Vector3(500, -75, 0);
+            tt_item.transform.localEulerAngles = new Vector3(0, 0, 0);
+            tt_item.GetComponent<TaskItem>().ShowTasks(Res.TaskInfos[CryptoPrefs.GetInt("cat1_task_id" + i, 0)],i);
+            cur_tasks.Add(tt_item);
         }
         TaskSorts();
     }
@@ -318,11 +317,11 @@ public partial class GameRoot : MonoBehaviour
     void online_task() {
         try
         {
-            DateTime now_date1 = DateTime.Now;
+            DateTime now_date = DateTime.Now;
             // Today's 4:00 is the daily task reset point.
-            DateTime newdate = new DateTime(now_date1.Year, now_date1.Month, now_date1.Day, 4, 0, 0);
+            DateTime newdate = new DateTime(now_date.Year, now_date.Month, now_date.Day, 4, 0, 0);
 
-            TimeSpan now_ts_span = newdate - now_date1;
+            TimeSpan now_ts_span = newdate - now_date;
             timetasks = Convert.ToInt32(now_ts_span.TotalSeconds);
 
             // If 4:00 has already passed today, the countdown targets tomorrow. At 22:00 it is
@@ -615,11 +614,11 @@ public partial class GameRoot : MonoBehaviour
     public void ShopFoodRight() {
         // The last two food entries are never listed. Pages are ceil((Count - 2) / 6): 20 entries
         // give 18 listed items, which is 3 pages.
-        int Rcount = (Res.FoodInfos.Count - 2) / 6;
+        int pageCount = (Res.FoodInfos.Count - 2) / 6;
         if ((Res.FoodInfos.Count - 2) % 6 > 0) {
-            Rcount = Rcount + 1;
+            pageCount = pageCount + 1;
         }
-        if (ShopFoodPage < Rcount) {
+        if (ShopFoodPage < pageCount) {
 
             ShopFoodPage++;
             OpenFoodShop();
@@ -703,11 +702,11 @@ public partial class GameRoot : MonoBehaviour
 
     public void ShopToyRight() {
         // Toy pages are ceil(Count / 6). All toy entries are listed.
-        int Rcount = Res.ToyInfos.Count / 6;
+        int pageCount = Res.ToyInfos.Count / 6;
         if (Res.ToyInfos.Count % 6 > 0) {
-            Rcount = Rcount + 1;
+            pageCount = pageCount + 1;
         }
-        if (ShopToyPage < Rcount) {
+        if (ShopToyPage < pageCount) {
 
             ShopToyPage++;
             OpenToyShop();
@@ -848,8 +847,8 @@ public partial class GameRoot : MonoBehaviour
         CryptoPrefs.SetInt("cat1_rewards_time", DateTimeToStamp(DateTime.Now));
         timereward_canget = false;
 
-        Animator animator1 = UIRoot.Find("livingroom/reward").GetComponent<Animator>();
-        animator1.Play("Idle");
+        Animator rewardAnimator = UIRoot.Find("livingroom/reward").GetComponent<Animator>();
+        rewardAnimator.Play("Idle");
     }
 
     public void ClosePhoto() {
@@ -858,14 +857,14 @@ public partial class GameRoot : MonoBehaviour
     }
 
     public void OpenSpecialOff() {
-        GameObject App = Instantiate(Resources.Load("CanvasLoad/SpecialOffer")) as GameObject;
-        App.transform.SetParent(UIRoot.Find("SpecialOffer").transform);
+        GameObject specialOffer = Instantiate(Resources.Load("CanvasLoad/SpecialOffer")) as GameObject;
+        specialOffer.transform.SetParent(UIRoot.Find("SpecialOffer").transform);
         // The instance is renamed so it does not carry the default "(Clone)" suffix.
-        App.name = "SpecialOffer";
-        App.transform.localScale = new Vector3(1, 1, 1);
-        App.transform.localPosition = new Vector3(0, 0, 0);
-        App.transform.localRotation = new Quaternion(0, 0, 0, 0);
-        App.GetComponent<SpecialOfferScript>().ShowSpecialOff(IsChinese);
+        specialOffer.name = "SpecialOffer";
+        specialOffer.transform.localScale = new Vector3(1, 1, 1);
+        specialOffer.transform.localPosition = new Vector3(0, 0, 0);
+        specialOffer.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        specialOffer.GetComponent<SpecialOfferScript>().ShowSpecialOff(IsChinese);
 
         UIRoot.Find("SpecialOffer").gameObject.SetActive(true);
     }

@@ -92,7 +92,7 @@ public partial class GameRoot : MonoBehaviour
 						GuidePoint.GetComponent<RectTransform>().sizeDelta = new Vector2(200f,200f);
 						// Steps 2 to 4 hold the cat in special state 3 every frame while they
 						// last.
-						_GameData.GetComponent<AnimationController>().GoToSpecialState(3);
+						_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wanteat);
 
 
 					}
@@ -140,7 +140,7 @@ public partial class GameRoot : MonoBehaviour
 								ShowSelectState(1);
 							}
 							GuideStep = 1;
-							_GameData.GetComponent<AnimationController>().GoToSpecialState(3);
+							_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wanteat);
 						}
 						else if(GuideStep == 1)
 						{
@@ -208,7 +208,7 @@ public partial class GameRoot : MonoBehaviour
 							GoToEatingRoom();
 							ShowSelectState(1);
 						}
-						_GameData.GetComponent<AnimationController>().GoToSpecialState(3);
+						_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wanteat);
 						FingerGuide.gameObject.SetActive(true);
 						FingerGuide.transform.localPosition = new Vector3(899f,147f,0f);
 						FingerGuide.transform.localRotation = new Quaternion(0,0,0,0);
@@ -251,7 +251,7 @@ public partial class GameRoot : MonoBehaviour
 							{
 								CatStates[4].gameObject.SetActive(true);
 							}
-							 _GameData.GetComponent<AnimationController>().GoToSpecialState(1);
+							 _GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wanttowc);
 							FingerGuide.gameObject.SetActive(true);
 							FingerGuide.transform.localPosition = new Vector3(244f,345f,0f);
 							FingerGuide.transform.localRotation = new Quaternion(0,0,0,0);
@@ -291,7 +291,7 @@ public partial class GameRoot : MonoBehaviour
 						{
 							CatStates[4].gameObject.SetActive(true);
 						}
-						_GameData.GetComponent<AnimationController>().GoToSpecialState(1);
+						_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wanttowc);
 						FingerGuide.gameObject.SetActive(true);
 						FingerGuide.transform.localPosition = new Vector3(497f,-5f,0f);
 						FingerGuide.transform.localRotation = new Quaternion(0,0,0,0);
@@ -336,7 +336,7 @@ public partial class GameRoot : MonoBehaviour
 								CatStates[3].gameObject.SetActive(true);
 							}
 
-							_GameData.GetComponent<AnimationController>().GoToSpecialState(2);
+							_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wantbatch);
 							FingerGuide.gameObject.SetActive(true);
 							FingerGuide.transform.localPosition = new Vector3(-372f,-130f,0f);
 							FingerGuide.transform.localRotation = new Quaternion(0,0,0,0);
@@ -475,7 +475,7 @@ public partial class GameRoot : MonoBehaviour
 								CatStates[4].gameObject.SetActive(true);
 							}
 							// Special state 4 goes with select state 4 in steps 9 to 11.
-							_GameData.GetComponent<AnimationController>().GoToSpecialState(4);
+							_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wantsleep);
 							ShowSelectState(4);
 
 							FingerGuide.gameObject.SetActive(true);
@@ -526,7 +526,7 @@ public partial class GameRoot : MonoBehaviour
 							{
 								CatStates[4].gameObject.SetActive(true);
 							}
-							_GameData.GetComponent<AnimationController>().GoToSpecialState(4);
+							_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wantsleep);
 							FingerGuide.gameObject.SetActive(true);
 							FingerGuide.transform.localPosition = new Vector3(-560f,-7f,0f);
 							FingerGuide.transform.localRotation = new Quaternion(0,0,0,0);
@@ -569,7 +569,7 @@ public partial class GameRoot : MonoBehaviour
 							GoToSleepRoom();
 						}
 						ShowSelectState(4);
-						_GameData.GetComponent<AnimationController>().GoToSpecialState(5);
+						_GameData.GetComponent<AnimationController>().GoToSpecialState((int)wantType.wantplay);
 						// All five CatStates are switched on together, but only when CatStates[0]
 						// is off. Once it is on, the others are not checked again.
 						if(CatStates[0].gameObject.activeSelf == false)
@@ -709,31 +709,31 @@ public partial class GameRoot : MonoBehaviour
 				if(Input.anyKeyDown)
 				{
 					// Any key press restarts both idle timers.
-					frameCount = 0f;
-					frameCount1 = 0f;
+					idle_time = 0f;
+					idle_ad_time = 0f;
 				}
 				else
 				{
-					// frameCount grows only while the cat is idle outside room 4. It is not reset
+					// idle_time grows only while the cat is idle outside room 4. It is not reset
 					// when the cat stops being idle, so idle time adds up across pauses until a
 					// key press or the camera animation.
 					if(_GameData.GetComponent<AnimationController>().isIdle() && roomid!= 4)
 					{
-						frameCount += Time.deltaTime;
-						if(frameCount >= 15f)
+						idle_time += Time.deltaTime;
+						if(idle_time >= 15f)
 						{
 							// CatStateAnima 103 keeps the block below from running until something
 							// sets it back to 0.
 							_GameData.GetComponent<CatController>().CatStateAnima = 103;
 							_GameData.GetComponent<AnimationController>().play("GoToCamera");
-							frameCount = 0;
+							idle_time = 0;
 						}
 					}
-					// The ad call fires once frameCount1 reaches 30, then the counter restarts.
-					if(frameCount1 >= 30f)
+					// The ad call fires once idle_ad_time reaches 30, then the counter restarts.
+					if(idle_ad_time >= 30f)
 					{
 						GamePay.GetInstance().ShowInAD(2);
-						frameCount1 = 0f;
+						idle_ad_time = 0f;
 					}
 				}
 
@@ -745,7 +745,7 @@ public partial class GameRoot : MonoBehaviour
 					{
 						_GameData.GetComponent<AnimationController>().play("Action41");
 						_GameData.GetComponent<ShowEffect>().ShowEffects(0, Res.PropertyInfos[cat_level].ItemId, Res.PropertyInfos[cat_level].RewardCount);
-						_GameData.GetComponent<CatController>().CatStateAnima = 103;
+						_GameData.GetComponent<CatController>().CatStateAnima = (int)catstateanima_enum.LevelUp;
 						LevelUpAnima = false;
 						// These returns skip the countdowns, need decay, back-key handling and
 						// fades for that frame.
@@ -769,11 +769,11 @@ public partial class GameRoot : MonoBehaviour
 						// bathe > eat > sleep > play, with 20 as the threshold. For example, eat
 						// 10 and shit 15 give 1. If every need is 20 or more, the result is 0.
 						cat_want_state = 0;
-						if(cat_play_value < 20) cat_want_state = 5;
-						if(cat_sleep_value < 20) cat_want_state = 4;
-						if(cat_eat_value < 20) cat_want_state = 3;
-						if(cat_bathe_value < 20) cat_want_state = 2;
-						if(cat_shit_value < 20) cat_want_state = 1;
+						if(cat_play_value < 20) cat_want_state = (int)wantType.wantplay;
+						if(cat_sleep_value < 20) cat_want_state = (int)wantType.wantsleep;
+						if(cat_eat_value < 20) cat_want_state = (int)wantType.wanteat;
+						if(cat_bathe_value < 20) cat_want_state = (int)wantType.wantbatch;
+						if(cat_shit_value < 20) cat_want_state = (int)wantType.wanttowc;
 						_GameData.GetComponent<AnimationController>().GoToSpecialState(cat_want_state);
 					}
 

@@ -139,8 +139,8 @@ public partial class GameRoot : MonoBehaviour
     private int cat_sleep_value;
     private int cat_bathe_value;
     private int cat_shit_value;
-    private float frameCount;
-    private float frameCount1;
+    private float idle_time;
+    private float idle_ad_time;
     private bool show_play_text;
     private bool show_eat_text;
     private bool show_sleep_text;
