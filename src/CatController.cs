@@ -37,14 +37,14 @@ public class CatController : MonoBehaviour
     private int ToyId = 0; //正在使用哪个玩具 0没有玩具使用  1打球 2箱子 3小车 4老鼠 5逗猫棒 6毛线球
     private GameObject _GameData;
 
-    private Transform _GameRoot;
+    private Transform _UIRoot;
 
     private Vector3 tarPosition;
     private Vector3 tarRound;
 
     //玩球
-    private DateTime t1;
-    private DateTime t2;
+    private DateTime last_tap_time;
+    private DateTime tap_time;
     private bool play_games = false;
     private Vector3 play_cat_position;
     private Vector3 play_ball_position;
@@ -111,7 +111,7 @@ public class CatController : MonoBehaviour
         MainGame = GameObject.Find("MainGame");
         //初始化数据
         _GameData = GameObject.Find("GameData");
-        _GameRoot = GameObject.Find("Canvas").transform;
+        _UIRoot = GameObject.Find("Canvas").transform;
         gameroot = GameObject.Find("GameData").GetComponent<GameRoot>();
     }
     /// <summary>
@@ -197,8 +197,7 @@ public class CatController : MonoBehaviour
         yarnball.transform.Find("shetou").GetComponent<SkinnedMeshRenderer>().material.mainTexture = Resources.Load<Texture>("CatMaterial/Cat/Cat0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
 
 
-        var _GameRoot = GameObject.Find("Canvas").transform;
-        _GameRoot.Find("MainUI/head/head").GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("State/headicon0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
+        GameObject.Find("Canvas").transform.Find("MainUI/head/head").GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("State/headicon0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
 
         caiqiu.transform.Find("body").GetComponent<SkinnedMeshRenderer>().material.mainTexture = Resources.Load<Texture>("CatMaterial/Cat/Cat0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
         caiqiu.transform.Find("eye_l").GetComponent<SkinnedMeshRenderer>().material.mainTexture = Resources.Load<Texture>("CatMaterial/Cat/Eye0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
@@ -293,7 +292,7 @@ public class CatController : MonoBehaviour
     public void CloseChirstmas()
     {
         CryptoPrefs.SetInt("cat1_christmas_cloth", 1);
-        _GameRoot.Find("GetChristmas").gameObject.SetActive(false);
+        _UIRoot.Find("GetChristmas").gameObject.SetActive(false);
         if (gameroot.oldstate == 0)
         {
             this.CatStateAnima = 0;
@@ -435,18 +434,16 @@ public class CatController : MonoBehaviour
 
     void effect_sleep()
     {
-        var s1 = MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep");
-        s1.gameObject.SetActive(true);
+        MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep").gameObject.SetActive(true);
     }
     void effect_sleep_close()
     {
-        var s1 = MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep");
-        s1.gameObject.SetActive(false);
+        MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep").gameObject.SetActive(false);
 
     }
     void SleepBgClose()
     {
-        _GameRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
+        _UIRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
 
         _GameData.GetComponent<AudioController>().PlayGameSound(7, 5f, false);
         _GameData.GetComponent<AnimationController>().play("nottoeat");
@@ -454,7 +451,7 @@ public class CatController : MonoBehaviour
     void CatNotToStand()
     {
 
-        _GameRoot.Find("MainUI/SleepBG").gameObject.SetActive(true);
+        _UIRoot.Find("MainUI/SleepBG").gameObject.SetActive(true);
 
         _GameData.GetComponent<AudioController>().PlayGameSound(7, 5f, false);
     }
@@ -472,9 +469,9 @@ public class CatController : MonoBehaviour
         _GameData.GetComponent<AnimationController>().play("endsleep");
         effect_sleep_close();
 
-        if (_GameRoot.Find("MainUI/SleepBG").gameObject.activeSelf)
+        if (_UIRoot.Find("MainUI/SleepBG").gameObject.activeSelf)
         {
-            _GameRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
+            _UIRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
             _GameData.GetComponent<AudioController>().PlayGameSound(7, 5f, false);
         }
 
@@ -641,11 +638,11 @@ public class CatController : MonoBehaviour
             {
                 Destroy(childcomponent.gameObject);
             }
-            GameObject someone = Instantiate(Resources.Load("Foods/food_" + foodid)) as GameObject;
-            someone.transform.SetParent(bigfoodtransform.transform);
-            someone.transform.localScale = new Vector3(1f, 1f, 1f);
-            someone.transform.localPosition = new Vector3(0f, 0f, 0f);
-            someone.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+            GameObject food = Instantiate(Resources.Load("Foods/food_" + foodid)) as GameObject;
+            food.transform.SetParent(bigfoodtransform.transform);
+            food.transform.localScale = new Vector3(1f, 1f, 1f);
+            food.transform.localPosition = new Vector3(0f, 0f, 0f);
+            food.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
         }
 
     }
@@ -701,8 +698,8 @@ public class CatController : MonoBehaviour
         }
         else
         {
-            GameObject foodpuaneffect = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood").gameObject;
-            foodpuaneffect.gameObject.SetActive(true);
+            GameObject bigfood = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood").gameObject;
+            bigfood.gameObject.SetActive(true);
         }
 
 
@@ -896,9 +893,9 @@ public class CatController : MonoBehaviour
         _GameData.GetComponent<AnimationController>().play("endsleep");
         effect_sleep_close();
 
-        if (_GameRoot.Find("MainUI/SleepBG").gameObject.activeSelf)
+        if (_UIRoot.Find("MainUI/SleepBG").gameObject.activeSelf)
         {
-            _GameRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
+            _UIRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
             _GameData.GetComponent<AudioController>().PlayGameSound(7, 5f, false);
         }
 
@@ -1095,7 +1092,7 @@ public class CatController : MonoBehaviour
                 }
                 else if (gameroot.roomid == 2)
                 {
-                    _GameRoot.Find("MainUI/SleepBG").gameObject.SetActive(true);
+                    _UIRoot.Find("MainUI/SleepBG").gameObject.SetActive(true);
                     _GameData.GetComponent<AnimationController>().play("jumpbed");
                     Invoke("CatToBed", 3f);
                     CatAnimaStep = 1;
@@ -1151,7 +1148,7 @@ public class CatController : MonoBehaviour
                         if (cat_round)
                         {
                             turntorun = false;
-                            CameraRotateToLookAt(tarPosition, 150.0f);
+                            RotateToLookAt(tarPosition, 150.0f);
                         }
                         else //播放移动动画
                         {
@@ -1257,7 +1254,7 @@ public class CatController : MonoBehaviour
                     else
                     {
 
-                        CameraRotateToLookAt(new Vector3(box.transform.position.x, box.transform.position.y, -30f), 150.0f);
+                        RotateToLookAt(new Vector3(box.transform.position.x, box.transform.position.y, -30f), 150.0f);
                         if (!cat_round)
                         {
                             CatAnimaStep = 2;
@@ -1339,27 +1336,27 @@ public class CatController : MonoBehaviour
                                 if (gameroot.Cat_Sleep_Value < 20)
                                 { //小于20时的表现
                                     _GameData.GetComponent<AnimationController>().play("nogetup");
-                                    if (_GameRoot.Find("MainUI/SleepBG").gameObject.activeSelf)
+                                    if (_UIRoot.Find("MainUI/SleepBG").gameObject.activeSelf)
                                     {
-                                        _GameRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
+                                        _UIRoot.Find("MainUI/SleepBG").gameObject.SetActive(false);
                                         _GameData.GetComponent<AudioController>().PlayGameSound(7, 5f, false);
                                         Invoke("CatNotToStand", 3f);
                                     }
 
-                                    _GameRoot.Find("Hint").gameObject.SetActive(true);
+                                    _UIRoot.Find("Hint").gameObject.SetActive(true);
                                     if (CryptoPrefs.GetInt("player_cat1_catid", 0) == 0)
                                     {
-                                        _GameRoot.Find("Hint/wantplay/Text").GetComponent<UnityEngine.UI.Text>().text = ("茉莉累了");
+                                        _UIRoot.Find("Hint/wantplay/Text").GetComponent<UnityEngine.UI.Text>().text = ("茉莉累了");
                                     }
                                     else if (CryptoPrefs.GetInt("player_cat1_catid", 0) == 1)
                                     {
-                                        _GameRoot.Find("Hint/wantplay/Text").GetComponent<UnityEngine.UI.Text>().text = ("贝拉累了");
+                                        _UIRoot.Find("Hint/wantplay/Text").GetComponent<UnityEngine.UI.Text>().text = ("贝拉累了");
                                     }
                                     else
                                     {
-                                        _GameRoot.Find("Hint/wantplay/Text").GetComponent<UnityEngine.UI.Text>().text = ("克洛伊累了");
+                                        _UIRoot.Find("Hint/wantplay/Text").GetComponent<UnityEngine.UI.Text>().text = ("克洛伊累了");
                                     }
-                                    _GameRoot.Find("Hint/wantplay/Text2").GetComponent<UnityEngine.UI.Text>().text = ("来一瓶能量药水吧！");
+                                    _UIRoot.Find("Hint/wantplay/Text2").GetComponent<UnityEngine.UI.Text>().text = ("来一瓶能量药水吧！");
                                     return;
                                 }
                                 //关闭猫床睡觉界面
@@ -1408,7 +1405,7 @@ public class CatController : MonoBehaviour
                             if (cat_round)
                             {
                                 turntorun = false;
-                                CameraRotateToLookAt(play_cat_position, 150.0f);
+                                RotateToLookAt(play_cat_position, 150.0f);
 
                             }
                             else //播放移动动画
@@ -1469,7 +1466,7 @@ public class CatController : MonoBehaviour
                         if (cat_round)
                         {
                             turntorun = false;
-                            CameraRotateToLookAt(tarPosition, 150.0f);
+                            RotateToLookAt(tarPosition, 150.0f);
                         }
                         else //播放移动动画
                         {
@@ -1605,22 +1602,22 @@ public class CatController : MonoBehaviour
                         {
 
                             // While head foam remains, two taps on the bathing cat within 300 ms
-                            // play the clearing animation, and the foam is cleared 2.2s later. t1
-                            // is updated on every tap, so each tap starts a new window.
+                            // play the clearing animation, and the foam is cleared 2.2s later.
+                            // last_tap_time is updated on every tap, so each tap starts a new window.
                             if (gameroot.PaoPaoHead > 0)
                             {
-                                t2 = DateTime.Now;
-                                if ((t2 - t1) < new System.TimeSpan(0, 0, 0, 0, 300))
+                                tap_time = DateTime.Now;
+                                if ((tap_time - last_tap_time) < new System.TimeSpan(0, 0, 0, 0, 300))
                                 {
-                                    Animator bathecat_anima = (Animator)bathecat.GetComponent<Animator>();
+                                    Animator bathecat_anima = bathecat.GetComponent<Animator>();
                                     bathecat_anima.CrossFade("ClearPaoPao", 0.1f);
                                     Invoke("ClearHeadPaoPao", 2.2f);
                                 }
-                                t1 = t2;
+                                last_tap_time = tap_time;
                             }
                             else
                             {
-                                Animator bathecat_anima = (Animator)bathecat.GetComponent<Animator>();
+                                Animator bathecat_anima = bathecat.GetComponent<Animator>();
                                 bathecat_anima.CrossFade("bathetouch", 0.1f);
 
                             }
@@ -1676,7 +1673,7 @@ public class CatController : MonoBehaviour
                             break;
                         case "woshi_yigui01":
                             //打开试装间
-                            _GameRoot.Find("Fitting Room").GetComponent<FittingRoom>().ShowFittingRoom();
+                            _UIRoot.Find("Fitting Room").GetComponent<FittingRoom>().ShowFittingRoom();
                             MainGame.transform.Find("AllGameObject/sleep_room/woshi/woshi_yigui01/yiguitt").gameObject.SetActive(false);
                             if (gameroot.IsBannerAD)
                             {
@@ -1898,7 +1895,7 @@ public class CatController : MonoBehaviour
                             {
                                 if (_GameData.GetComponent<AnimationController>().isIdle())
                                 {
-                                    _GameRoot.Find("MainUI/SleepBG").gameObject.SetActive(true);
+                                    _UIRoot.Find("MainUI/SleepBG").gameObject.SetActive(true);
                                     _GameData.GetComponent<AudioController>().PlayGameSound(7, 5f, false);
                                     Invoke("SleepBgClose", 0.5f);
                                 }
@@ -2175,9 +2172,9 @@ public class CatController : MonoBehaviour
                         case "zhazhiji":
                             //点击榨汁机
                             CatStateAnima = 103;
-                            Animator anima2 = MainGame.transform.Find("AllGameObject/eat_room/chufang/zhazhiji").GetComponent<Animator>();
+                            Animator zhazhiji_anima = MainGame.transform.Find("AllGameObject/eat_room/chufang/zhazhiji").GetComponent<Animator>();
                             _GameData.GetComponent<AudioController>().PlayGameSound(27, 5f, false);
-                            anima2.Play("Take 001");
+                            zhazhiji_anima.Play("Take 001");
                             _GameData.GetComponent<AnimationController>().play("LookZha");
                             break;
                         case "weibolu":
@@ -2212,7 +2209,7 @@ public class CatController : MonoBehaviour
                     if (cat_round)
                     {
                         turntorun = false;
-                        CameraRotateToLookAt(tarPosition, 150.0f);
+                        RotateToLookAt(tarPosition, 150.0f);
                     }
                     else //播放移动动画
                     {
@@ -2297,7 +2294,7 @@ public class CatController : MonoBehaviour
     /// happens within 3s of accumulated time, it snaps to face the target anyway. Finishing sets
     /// turntorun so the run clip starts on the next move.
     /// </summary>
-    private void CameraRotateToLookAt(Vector3 target, float rotateSpeed) //旋转面向
+    private void RotateToLookAt(Vector3 target, float rotateSpeed) //旋转面向
     {
         Vector3 ForwardCross = Vector3.Cross(box.transform.forward, target - box.transform.position);
         float ForwardDot = Vector3.Dot(box.transform.forward, target - box.transform.position);
@@ -2354,11 +2351,11 @@ public class CatController : MonoBehaviour
             int num = UnityEngine.Random.Range(1, 6);
             for (int i = 0; i < num; i++)
             {
-                float gd = UnityEngine.Random.Range(0f, 0.7f);
-                GameObject gold = (GameObject)Instantiate(Resources.Load("jinbi")) as GameObject;
+                float offset = UnityEngine.Random.Range(0f, 0.7f);
+                GameObject gold = Instantiate(Resources.Load("jinbi")) as GameObject;
                 gold.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
                 gold.name = "jinbi";
-                gold.GetComponent<gotgold>().ShowGold(new Vector3(1.33f, 1.3f, 1f), new Vector3(1.33f - gd, 0.2f, 1f + gd));
+                gold.GetComponent<gotgold>().ShowGold(new Vector3(1.33f, 1.3f, 1f), new Vector3(1.33f - offset, 0.2f, 1f + offset));
             }
             gameroot.GotProps(r.Itemid, 1);
             set_reward_cd(50);
