@@ -22,15 +22,14 @@ public class CatAround : MonoBehaviour
             StartPosition = new Vector3(0.11f, 0, -16.37f);
             catcai = this.gameObject.GetComponent<Animator>();
         }
-        this.gameObject.transform.position = new Vector3(0.11f, 0, -16.37f);
+        this.gameObject.transform.position = StartPosition;
         this.gameObject.transform.eulerAngles = new Vector3(0, 180, 0);
         IsRotate = false;
         IsAround = false;
         IsStartPlay = true;
         IsEndPlay = false;
         // Range with int bounds excludes the upper one, so the chase lasts 13, 14 or 15 seconds.
-        int time = UnityEngine.Random.Range(13, 16);
-        EndTime = 1 * time;
+        EndTime = UnityEngine.Random.Range(13, 16);
         catcai.Play("jumpball");
         print("随机到的值为======" + EndTime);
     }

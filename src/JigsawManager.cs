@@ -46,7 +46,7 @@ public class JigsawManager : MonoBehaviour {
 	}
 
 	public void ShowJigsaw(){
-		_gameroot.GetComponent<GameRoot> ().ManagerUI (2);
+		_gameroot.ManagerUI (2);
 		this.gameObject.GetComponent<AudioController> ().PlayGameSound (10, 5f, false);
 		finish_count = 0;
 		for (int i = 0; i < got_jigsaws.Count; i++) {

@@ -60,21 +60,21 @@ public class MiniUGUIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 
 		            {
 
-			                Vector3 tag = globalMousePos + offset;
+			                Vector3 target_pos = globalMousePos + offset;
 					// Beyond x ±8 in world units only vertical movement is applied, keeping the
 					// ship inside the horizontal bounds.
-					if(tag.x < -8 || tag.x > 8){
+					if(target_pos.x < -8 || target_pos.x > 8){
 						// Vertical moves are limited to the open range -4.3 to 4.3; outside it the
 						// y stays unchanged.
-						if(tag.y < 4.3f && tag.y > -4.3f){
-							rect.position =new Vector3(rect.position.x,tag.y,0);
+						if(target_pos.y < 4.3f && target_pos.y > -4.3f){
+							rect.position =new Vector3(rect.position.x,target_pos.y,0);
 						}
 					}
 					else{
-					    if(tag.y < 4.3f && tag.y > -4.3f){
-						rect.position = new Vector3(tag.x,tag.y,0);
+					    if(target_pos.y < 4.3f && target_pos.y > -4.3f){
+						rect.position = new Vector3(target_pos.x,target_pos.y,0);
 					    }else{
-						rect.position = new Vector3(tag.x,rect.position.y,0);
+						rect.position = new Vector3(target_pos.x,rect.position.y,0);
 					    }
 				        }
 			                // Forces local z to 0 after setting the world position, so the UI ship

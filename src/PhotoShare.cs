@@ -46,8 +46,7 @@ public class PhotoShare : MonoBehaviour {
 		Destroy(mRender);
 
 		// The PNG bytes are kept for SavePhoto. Saving before any capture has no bytes to write.
-		byte[] bytes = mTexture.EncodeToPNG ();
-		Picturebyte = bytes;
+		Picturebyte = mTexture.EncodeToPNG ();
 		PhotoUI.gameObject.SetActive (true);
 		showphoto.texture = mTexture;
 		photocamera.gameObject.SetActive (false);

@@ -17,8 +17,7 @@ public class PlayerBase : MonoBehaviour {
 			if(isBeDraged){
 				// Follows the pointer in x and y and keeps its own depth. This fits an
 				// orthographic main camera, where the ray origin tracks the cursor.
-				Vector3 tem = new Vector3(ray.origin.x, ray.origin.y, transform.position.z);
-				transform.position = tem;
+				transform.position = new Vector3(ray.origin.x, ray.origin.y, transform.position.z);
 			}
 		}else{
 			isBeDraged = false;

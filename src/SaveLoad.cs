@@ -17,13 +17,11 @@ public class SaveLoad : MonoBehaviour
 
 	public string LoadString(string name)
 	{
-		string content = StringEncryption.DecryptDES(PlayerPrefs.GetString(name));
-		return content;
+		return StringEncryption.DecryptDES(PlayerPrefs.GetString(name));
 	}
 
 	public int LoadInt(string name)
 	{
-		int content = System.Convert.ToInt32(StringEncryption.DecryptDES(PlayerPrefs.GetString(name)));
-		return content;
+		return System.Convert.ToInt32(StringEncryption.DecryptDES(PlayerPrefs.GetString(name)));
 	}
 };

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using System;
 
 /// <summary>
 /// Start-screen controller: shows the Start panel, routes to cat selection on first play or
@@ -51,18 +50,18 @@ public class loading : MonoBehaviour {
         float _standscale = 1f;
         // Screen.width and Screen.height are ints, so this is integer division: 1920x1080 gives 1,
         // and a portrait screen such as 1080x1920 gives 0, which makes every background height 0.
-        float asd = Screen.width / Screen.height;
+        float ratio = Screen.width / Screen.height;
         // With the scale at 1 the height is 980 times the truncated ratio, e.g. 980 for any
         // landscape ratio from 1 up to just under 2.
-        lashenheight = 980f * asd / _standscale;
+        lashenheight = 980f * ratio / _standscale;
 
         UI_root.Find("Start/Bg").GetComponent<RectTransform>().sizeDelta = new Vector2(1920f, lashenheight);
         UI_root.Find("Select/Bg").GetComponent<RectTransform>().sizeDelta = new Vector2(1920f, lashenheight);
         UI_root.Find("Loading/BG").GetComponent<RectTransform>().sizeDelta = new Vector2(1920f, lashenheight);
 
         // The icon side scales with a 1920-wide reference, e.g. 200 * 1080 / 1920 = 112 on a
-        // 1080-wide screen; the int math truncates before the conversion.
-        int w = Convert.ToInt32(200 * Screen.width / 1920);
+        // 1080-wide screen; the int math truncates.
+        int w = 200 * Screen.width / 1920;
         SetIconAD(w, w);
         IsStart = false;
     }
@@ -137,7 +136,7 @@ public class loading : MonoBehaviour {
         // play.
         if (CryptoPrefs.HasKey("player_cat1"))
         {
-            test();
+            load_main_game();
         }
         else
         {
@@ -164,7 +163,7 @@ public class loading : MonoBehaviour {
         UI_root.Find("Start/more/cn").gameObject.SetActive(true);
     }
 
-    void test()
+    void load_main_game()
     {
         StartGame.gameObject.SetActive(false);
         SelectGame.gameObject.SetActive(false);
@@ -230,7 +229,7 @@ public class loading : MonoBehaviour {
 
 
         UI_root.gameObject.GetComponent<LoadAudioController>().PlaySound(1);
-        test();
+        load_main_game();
     }
 
     public void ShowMusic()

@@ -43,7 +43,7 @@ public class magicreward : MonoBehaviour
     bool isshowreward = false;
     bool isgetreward = false;
 
-    int IsMoveReward = 0;
+    int move_to_x = 0;
 
     void Update()
     {
@@ -85,16 +85,16 @@ public class magicreward : MonoBehaviour
 
             // Slide target set by ShowMagicRewardNoGet; zero means no slide, so a target of x = 0
             // can't be used.
-            if (IsMoveReward != 0)
+            if (move_to_x != 0)
             {
-                if (transform.localPosition.x != IsMoveReward)
+                if (transform.localPosition.x != move_to_x)
                 {
-                    Vector3 temprosition = new Vector3(IsMoveReward, -25f, 0f);
+                    Vector3 temprosition = new Vector3(move_to_x, -25f, 0f);
                     transform.localPosition = Vector3.MoveTowards(transform.localPosition, temprosition, 20f * 2f);
                 }
                 else
                 {
-                    IsMoveReward = 0;
+                    move_to_x = 0;
                 }
             }
         }
@@ -152,11 +152,11 @@ public class magicreward : MonoBehaviour
         {
             if (positionid == 0)
             {
-                IsMoveReward = -540;
+                move_to_x = -540;
             }
             else if (positionid == 2)
             {
-                IsMoveReward = 540;
+                move_to_x = 540;
             }
         }
         ItemIcon.sprite = Resources.Load<Sprite>("Props/prop_" + Res.RewardInfos[CryptoPrefs.GetInt("cat1_magic_reward" + otherid, 0)].Itemid);

@@ -59,21 +59,21 @@ public class movelinyu : MonoBehaviour {
 
             _vec3TargetWorldSpace = Camera.main.ScreenToWorldPoint(_vec3MouseScreenSpace) + _vec3Offset;
 
-            float tempp = 0.0f;
+            float clamped_x = 0.0f;
             // Clamps world x to the range -3.5 to -2.1, e.g. -4 becomes -3.5 and -1.8 becomes
             // -2.1.
             if(_vec3TargetWorldSpace.x < -3.5f)
             {
-                tempp = -3.5f;
+                clamped_x = -3.5f;
             }else if(_vec3TargetWorldSpace.x > -2.1f)
             {
-                tempp = -2.1f;
+                clamped_x = -2.1f;
             }else
             {
-                tempp = _vec3TargetWorldSpace.x;
+                clamped_x = _vec3TargetWorldSpace.x;
             }
 
-            _trans.position = new Vector3(tempp, _vec3TargetWorldSpace.y, _vec3TargetWorldSpace.z);
+            _trans.position = new Vector3(clamped_x, _vec3TargetWorldSpace.y, _vec3TargetWorldSpace.z);
 
             yield return new WaitForFixedUpdate();
         }

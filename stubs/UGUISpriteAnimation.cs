@@ -1,5 +1,5 @@
 // A small working replacement of outside code (a UI sprite frame animation), written from the
-// game's callers: GameRoot.6.cs shows Canvas/batheroom/GotGold and calls Rewind() to play it again.
+// game's callers: GameRoot.Rewards.cs shows Canvas/batheroom/GotGold and calls Rewind() to play it again.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
